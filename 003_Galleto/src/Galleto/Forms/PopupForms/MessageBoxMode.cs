@@ -1,0 +1,9 @@
+namespace Galleto.Forms.PopupForms
+{
+    public enum MessageBoxMode
+    {
+        Information,
+        YesNo,
+        Input
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galleto.Forms.PopupForms
+{
+    public enum MessageType
+    {
+        Information,
+        Error,
+        Confirmation,
+        Warning
+    }
+}

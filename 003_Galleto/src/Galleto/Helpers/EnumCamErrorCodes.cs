@@ -1,0 +1,8 @@
+namespace Galleto.Helpers
+{
+    public enum EnumCamErrorCodes
+    {
+        Success,
+        ReachedMaximumEndpoints = 36
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galleto
+{
+    partial class Sync
+    {
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+
+namespace Galleto
+{
+    class TimeZoneData
+    {
+        private static Dictionary<int, string> tzID = new Dictionary<int, string>();
+        private static Dictionary<int, string> tzDN = new Dictionary<int, string>();
+
+        public static void LoadTimeZone()
+        {
+            string timeZoneData = File.ReadAllText(GlobalVariable.TimeZoneFile);
+            string[] mySpan = timeZoneData.Split('\n');
+            for (int i = 0; i < mySpan.Length; i++)
+            {
+                string TSmember = mySpan[i].Replace("\r", string.Empty).Replace("\t", string.Empty);
+                string[] tsValue = TSmember.Split(';');
+                if (tsValue.Length > 1)
+                {
+                    tzID.Add(i, tsValue[0]);
+                    tzDN.Add(i, tsValue[1]);
+                }
+            }
+        }
+
+        public static string TimeZoneName(string q, bool isID)
+        {
+            try
+            {
+                q = q.Replace("\"", string.Empty);
+                q = q.Replace("'", string.Empty);
+                if (isID)
+                {
+                    if (tzID.ContainsValue(q))
+                        return tzDN[tzID.FirstOrDefault(x => x.Value == q).Key];
+                    else
+                        return q;
+                }
+                else
+                {
+                    if (tzDN.ContainsValue(q))
+                        return tzID[tzDN.FirstOrDefault(x => x.Value == q).Key];
+                    else
+                        return q;
+                }
+            }
+            catch
+            {
+                return null;
+            }
+        }
+    }
+}

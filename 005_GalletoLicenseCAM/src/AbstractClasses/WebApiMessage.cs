@@ -1,0 +1,9 @@
+namespace Galleto.License.CAM.AbstractClasses
+{
+    public class WebApiMessage 
+    {
+        public WebApiMessage()
+        {
+        }
+    }
+}

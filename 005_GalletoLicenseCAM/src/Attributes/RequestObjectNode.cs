@@ -1,0 +1,7 @@
+using System;
+
+namespace Galleto.License.CAM.Attributes
+{
+    public class RequestObjectNode : Attribute
+    { }
+}

@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+using Galleto.License.CAM.AbstractClasses;
+
+namespace Galleto.License.CAM.Types.Responses
+{
+    [XmlRootAttribute(ElementName = "Data")]
+    public class InstallationEndResponse : WebApiResponse
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galleto.Database
+{
+    public static class DbVariables
+    {
+        public static string ConnectionString;
+    }
+}

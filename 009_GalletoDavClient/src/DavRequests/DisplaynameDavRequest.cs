@@ -1,0 +1,38 @@
+using Galleto.Dav.Client.Interfaces;
+
+namespace Galleto.Dav.Client.DavRequests
+{
+    internal class DisplaynameDavRequest : IDavRequest
+    {
+        public string Method
+        {
+            get { return "PROPFIND"; }
+        }
+
+        public int Depth
+        {
+            get { return 1; }
+        }
+
+        public string RequestBody
+        {
+            get
+            {
+                string content = @"<?xml version='1.0'?>
+                        <D:propfind xmlns:D=""DAV:"">
+                          <D:prop>
+                              <D:displayname />
+                          </D:prop>
+                        </D:propfind>
+                 ";
+
+                return content;
+            }
+        }
+
+        public string ContentType
+        {
+            get { return "application/xml"; }
+        }
+    }
+}

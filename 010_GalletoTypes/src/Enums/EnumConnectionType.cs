@@ -1,0 +1,9 @@
+namespace Galleto.Types.Enums
+{
+    public enum EnumConnectionType
+    {
+        Folder = 1,
+        Dav = 2,
+        AutoDiscovery = 3,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galleto.Types.Enums
+{
+    public enum EnumLicenseType
+    {
+        Trial = 1,
+        Cam = 2,
+        Reseller = 3
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galleto.Types.Enums
+{
+    public enum EnumLogType
+    {
+        App = 0,
+        Sync = 1,
+    }
+}
