@@ -8,7 +8,7 @@ using Galleto.Types.Interfaces;
 
 namespace Galleto.Database
 {
-    using Data.SQLite;
+    using System.Data.SQLite;
     
 
     public class BaseEntityOperations<T> where T : IEntity
@@ -98,6 +98,12 @@ namespace Galleto.Database
             }
 
             return result;
+        }
+
+        // map the current row of the reader to an entity; each entity operation maps its own columns
+        public virtual T MapReaderToEntity(SQLiteDataReader reader)
+        {
+            return default(T);
         }
 
         /* HELPER METHODS */

@@ -7,7 +7,7 @@ using System.Web;
 
 namespace Galleto.Database
 {
-    using Data.SQLite;
+    using System.Data.SQLite;
     
     public class DbHelper
     {
@@ -134,6 +134,10 @@ namespace Galleto.Database
             if (!string.IsNullOrEmpty(pkColumn))
             {
                 sql += $"PRIMARY KEY({pkColumn})";
+            }
+            else
+            {
+                sql = sql.TrimEnd(' ', ',');
             }
 
             sql += ")";

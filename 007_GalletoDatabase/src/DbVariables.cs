@@ -5,3 +5,7 @@ namespace Galleto.Database
         public static string ConnectionString;
     }
 }
+
+namespace Galleto.Database.Sql
+{
+}

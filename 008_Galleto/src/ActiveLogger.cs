@@ -9,6 +9,9 @@ namespace Galleto
 		Warning,
 		Error,
 		Critical,
+		Information = Info,
+		INFO = Info,
+		ERROR = Error,
 	}
 
 	public static class ActiveLogger

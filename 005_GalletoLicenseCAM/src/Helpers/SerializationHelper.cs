@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using Galleto.License.CAM.Attributes;
 using Galleto.License.CAM.Exceptions;
 using Galleto.License.CAM.AbstractClasses;
-using System.Xml.Xsl.Runtime;
+using System.Text.RegularExpressions;
 
 namespace Galleto.License.CAM.Helpers
 {
@@ -58,7 +58,7 @@ namespace Galleto.License.CAM.Helpers
             var dataNode = document.SelectSingleNode("//Data");
             var fingerprintNode = document.SelectSingleNode("//Fingerprint");
             FillXmlNode(request, dataNode);
-            fingerprintNode.InnerText = FingerprintHelper.GenerateFingerprint(XsltFunctions.NormalizeSpace(dataNode.OuterXml), request.SecretPhrase);
+            fingerprintNode.InnerText = FingerprintHelper.GenerateFingerprint(NormalizeSpace(dataNode.OuterXml), request.SecretPhrase);
             return document.OuterXml;
         }
 
@@ -124,9 +124,15 @@ namespace Galleto.License.CAM.Helpers
             return string.Empty;
         }
 
+        // XPath normalize-space(): trims and collapses runs of whitespace to one space
+        private static string NormalizeSpace(string value)
+        {
+            return Regex.Replace(value, "[ \t\r\n]+", " ").Trim(' ');
+        }
+
         private static string NormalizeXml(string xml)
         {
-            xml = XsltFunctions.NormalizeSpace(xml);
+            xml = NormalizeSpace(xml);
             xml = xml.Replace("> <", "><");
             return xml;
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Galleto.Database.Modules
 {
-    using Data.SQLite;
+    using System.Data.SQLite;
     using Galleto.Types.Entities;
     using Galleto.Types.Enums;
     using Database.Interfaces;

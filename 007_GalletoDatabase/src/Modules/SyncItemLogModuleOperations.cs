@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Galleto.Database.Modules
 {
-    using Data.SQLite;
+    using System.Data.SQLite;
     using Galleto.Types.Entities;
     using Database.Interfaces;
     using Database.Operations;

@@ -1,6 +1,6 @@
 namespace Galleto.Database.Modules
 {
-    using Data.SQLite;
+    using System.Data.SQLite;
     using Galleto.Types.Entities;
     using Database.Interfaces;
     using Database.Operations;

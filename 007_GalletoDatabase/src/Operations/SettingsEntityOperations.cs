@@ -52,6 +52,32 @@ namespace Galleto.Database.Operations
             return entity;
         }
 
+        /* settings has only 1 row, so update replaces it */
+        public void Update(SettingsEntity entity)
+        {
+            Delete();
+            Insert(entity);
+        }
+
+        /* settings has no id, so the single row is read */
+        public SettingsEntity Read(int id)
+        {
+            SettingsEntity entity = null;
+            using (SQLiteCommand cmd = Connection.CreateCommand())
+            {
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandText = string.Format(@"SELECT * FROM {0} LIMIT 1", TableName);
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        entity = MapReaderToEntity(reader);
+                    }
+                }
+            }
+            return entity;
+        }
+
         public ResultsList<SettingsEntity> ReadAll(string orderBy)
         {
 
