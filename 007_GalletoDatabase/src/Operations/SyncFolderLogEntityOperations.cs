@@ -262,7 +262,7 @@ WHERE id=@id",
                                                 ,(select count(*) from sync_item_log ii where ii.sync_folder_log_id = f.ID AND ii.sync_action = {4}) created_remote_item_count
                                                 ,(select count(*) from sync_item_log ii where ii.sync_folder_log_id = f.ID AND ii.sync_action = {5}) updated_remote_item_count 
                                                 FROM sync_log s
-                                                LEFT JOIN sync_folder_log f ON f.sync_log_id = s.id 
+                                                JOIN sync_folder_log f ON f.sync_log_id = s.id 
                                                 LEFT JOIN sync_item_log i ON i.sync_folder_log_id = f.id  
                                                 WHERE {6}  
                                                 GROUP BY s.ID, f.ID
