@@ -26,11 +26,11 @@ namespace Galleto.SyncV2
 
         internal string TempFolderPath { get; private set; }
 
-        internal Galleto.SyncV2.SyncStatusHandler StatusHandler { get; private set; }
+        internal Galleto.SyncStatusHandler StatusHandler { get; private set; }
 
         public Galleto.Outlook.Client.Interfaces.IOutlookClient OutlookClient { get; private set; }
 
-        public static void SetSyncSettings(string userAgent, string itemProdId, string applicationDataPath, bool syncLogEnabled, Galleto.SyncV2.SyncStatusHandler statusHandler, Galleto.Outlook.Client.Interfaces.IOutlookClient outlookClient)
+        public static void SetSyncSettings(string userAgent, string itemProdId, string applicationDataPath, bool syncLogEnabled, Galleto.SyncStatusHandler statusHandler, Galleto.Outlook.Client.Interfaces.IOutlookClient outlookClient)
         {
             Galleto.SyncV2.SyncSettings.instance = new Galleto.SyncV2.SyncSettings();
             Galleto.SyncV2.SyncSettings.Instance.UserAgent = userAgent;

@@ -63,7 +63,7 @@ namespace Galleto.SyncV2.Handlers
 
             var uid = itemContent.GetPropertyValueOfItem("UID:");
 
-            if (folderType == EnumDavFolderType.CALENDAR)
+            if (folderType == EnumDavFolderType.Calendar)
             {
                 var isCalendarEvent = itemContent.Contains("BEGIN:VEVENT");
 
@@ -74,7 +74,7 @@ namespace Galleto.SyncV2.Handlers
                     return;
                 }
             }
-            else if (folderType == EnumDavFolderType.TASK)
+            else if (folderType == EnumDavFolderType.Task)
             {
                 var isTaskEvent = itemContent.Contains("BEGIN:VTODO");
 
@@ -84,7 +84,7 @@ namespace Galleto.SyncV2.Handlers
                     return;
                 }
             }
-            else if (folderType == EnumDavFolderType.CONTACT)
+            else if (folderType == EnumDavFolderType.Contact)
             {
                 var oldPhotoInfo = itemContent.GetPropertyValueOfItem("PHOTO;", false);
 

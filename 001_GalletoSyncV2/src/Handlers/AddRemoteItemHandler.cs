@@ -79,14 +79,14 @@ namespace Galleto.SyncV2.Handlers
             content = ItemContentHelper.CheckUID(content, HandlerData.LocalItem.Uid, folderType);
             content = ItemContentHelper.CheckPRODID(content, SyncSettings.Instance.ItemProdId, folderType);
 
-            if (folderType == EnumDavFolderType.CALENDAR_ITEMS || folderType == EnumDavFolderType.TASKS)
+            if (folderType == EnumDavFolderType.Calendar || folderType == EnumDavFolderType.Task)
             {
                 string timeZoneId = TimeZoneHelper.GetTimeZoneName(ItemContentHelper.GetPropertyValueOfItem(content, "TZID:", false), false);
                 content = ItemContentHelper.CheckTZID(content, timeZoneId);
                 content = ItemContentHelper.CheckTZIDofProperty(content, "DTSTART;", timeZoneId);
                 content = ItemContentHelper.CheckTZIDofProperty(content, "EXDATE;", timeZoneId);
 
-                if (folderType == EnumDavFolderType.CALENDAR_ITEMS)
+                if (folderType == EnumDavFolderType.Calendar)
                 {
                     content = ItemContentHelper.CheckTZIDofProperty(content, "DTEND;", timeZoneId);
 
@@ -96,12 +96,12 @@ namespace Galleto.SyncV2.Handlers
                         content = content.Replace($"METHOD:{methodValue}", "");
                     }
                 }
-                else if (folderType == EnumDavFolderType.TASKS)
+                else if (folderType == EnumDavFolderType.Task)
                 {
                     content = ItemContentHelper.CheckTZIDofProperty(content, "DUE;", timeZoneId);
                 }
             }
-            else if (folderType == EnumDavFolderType.CONTACTS)
+            else if (folderType == EnumDavFolderType.Contact)
             {
                 if (ItemContentHelper.QuotedPrintableExists(content))
                 {
@@ -133,7 +133,7 @@ namespace Galleto.SyncV2.Handlers
 
             File.WriteAllText(HandlerData.FilePathRemote, content);
 
-            var etag = await HandlerData.SyncFolderData.HttpClient.UploadItemAsync(folderType, HandlerData.FilePathRemote, HandlerData.RemoteItem?.Address, HandlerData.LocalItem.Uid, HandlerData.SyncAction == EnumSyncAction.ModifyRemote, localItemEtag);
+            var etag = await HandlerData.SyncFolderData.HttpClient.UploadItemAsync(folderType, HandlerData.FilePathRemote, HandlerData.RemoteItem?.Address, HandlerData.LocalItem.Uid, HandlerData.SyncAction == EnumSyncAction.CreateRemote, localItemEtag);
 
             SyncLogger.Instance.ModuleLog($"Item uploaded to server", ModuleId, LogLevel.Debug);
 

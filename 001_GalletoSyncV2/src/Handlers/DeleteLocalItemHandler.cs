@@ -32,11 +32,6 @@ namespace Galleto.SyncV2.Handlers
             };
 
             HandlerData.InsertLog();
-
-            if (HandlerData.DBItem?.ErrorState == true)
-            {
-                HandlerData.SetErrorState(false, ModuleId);
-            }
         }
 
         protected override async Task OnProcessAsync()
@@ -67,7 +62,7 @@ namespace Galleto.SyncV2.Handlers
                 reader.Dispose();
             }
 
-            if (folderType == EnumDavFolderType.CONTACTS && ItemContentHelper.QuotedPrintableExists(content))
+            if (folderType == EnumDavFolderType.Contact && ItemContentHelper.QuotedPrintableExists(content))
             {
                 content = ItemContentHelper.DecodeQuotedPrintableInVcard(content);
             }

@@ -30,11 +30,6 @@ namespace Galleto.SyncV2.Handlers
             };
 
             HandlerData.InsertLog();
-
-            if (HandlerData.DBItem?.ErrorState == true)
-            {
-                HandlerData.SetErrorState(false, ModuleId);
-            }
         }
 
         protected override async Task OnProcessAsync()

@@ -33,7 +33,7 @@ namespace Galleto.SyncV2.Handlers
 
             if (this.listDbFolder != null && this.listDbFolder.Count > 0)
             {
-                this.listDbFolder = this.listDbFolder.Where(s => s.TransferType != EnumTransferType.SavePasswordInfo).ToList();
+                this.listDbFolder = this.listDbFolder.Where(s => s.TransferType != EnumTransferType.Disabled).ToList();
             }
         }
 

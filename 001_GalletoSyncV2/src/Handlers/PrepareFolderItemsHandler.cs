@@ -107,8 +107,8 @@ namespace Galleto.SyncV2.Handlers
             switch (syncItem.SyncAction)
             {
                 // IN/OUT ACTIONS
-                case EnumSyncAction.LOCAL_DB_ADD:
-                case EnumSyncAction.LOCAL_UPDATE:
+                case EnumSyncAction.CreateLocal:
+                case EnumSyncAction.UpdateLocal:
 
                     if (activeOutlookTask != null)
                     {
@@ -124,7 +124,7 @@ namespace Galleto.SyncV2.Handlers
 
                     break;
 
-                case EnumSyncAction.LOCAL_DELETE:
+                case EnumSyncAction.DeleteLocal:
 
                     if (activeOutlookTask != null)
                     {
@@ -139,8 +139,8 @@ namespace Galleto.SyncV2.Handlers
 
                     break;
 
-                case EnumSyncAction.SERVER_ADD:
-                case EnumSyncAction.SERVER_UPDATE:
+                case EnumSyncAction.CreateRemote:
+                case EnumSyncAction.UpdateRemote:
 
                     if (activeServerTask != null)
                     {
@@ -155,7 +155,7 @@ namespace Galleto.SyncV2.Handlers
 
                     break;
 
-                case EnumSyncAction.SERVER_DELETE:
+                case EnumSyncAction.DeleteRemote:
 
                     if (activeServerTask != null)
                     {
@@ -171,7 +171,7 @@ namespace Galleto.SyncV2.Handlers
                     break;
 
                 // DB ACTIONS
-                case EnumSyncAction.UPDATE_DB_MODIFIED:
+                case EnumSyncAction.CreateDb:
                     {
                         var uid = string.Empty;
                         if (string.IsNullOrEmpty(syncItem.Uid))
@@ -197,7 +197,7 @@ namespace Galleto.SyncV2.Handlers
                         SyncLogger.Instance.Log("Item inserted to database");
                     }
                     break;
-                case EnumSyncAction.UPDATE_DB_DELETED:
+                case EnumSyncAction.DeleteDb:
                     {
                         syncItem.OpTransferLog.Delete(syncItem.DBItem.Id.Value);
 
@@ -206,7 +206,7 @@ namespace Galleto.SyncV2.Handlers
                     break;
 
                 // NO ACTION
-                case EnumSyncAction.NO_ACTION:
+                case EnumSyncAction.NoAction:
                 default:
                     break;
             }

@@ -9,24 +9,24 @@ namespace Galleto.SyncV2.Helpers
         public static EnumSyncAction GetItemSyncAction(SyncItemData syncItem)
         {
             EnumTransferType? transferType = syncItem.SyncFolderData.DbFolder.TransferType;
-            EnumTransferType type = EnumTransferType.DownloadFromServer;
+            EnumTransferType type = EnumTransferType.OneWaySyncDownloadFromServer;
             if (((transferType.GetValueOrDefault() == type) && (transferType != null)) && transferType.HasValue)
             {
                 return GetItemSyncAction_DownloadFromServer(syncItem);
             }
             transferType = syncItem.SyncFolderData.DbFolder.TransferType;
-            type = EnumTransferType.UploadToServer;
+            type = EnumTransferType.OneWaySyncUploadToServer;
             if (((transferType.GetValueOrDefault() == type) && (transferType != null)) && transferType.HasValue)
             {
                 return GetItemSyncAction_UploadToServer(syncItem);
             }
             transferType = syncItem.SyncFolderData.DbFolder.TransferType;
-            type = EnumTransferType.TwoWay;
+            type = EnumTransferType.TwoWaySync;
             if (((transferType.GetValueOrDefault() == type) && (transferType != null)) && transferType.HasValue)
             {
                 return GetItemSyncAction_TwoWay(syncItem);
             }
-            return EnumSyncAction.Nothing;
+            return EnumSyncAction.NoAction;
         }
 
         private static EnumSyncAction GetItemSyncAction_DownloadFromServer(SyncItemData syncItem)
@@ -36,7 +36,7 @@ namespace Galleto.SyncV2.Helpers
                 if (((syncItem.LocalItem != null) && !ReferenceEquals(syncItem.DBItem, null)) && (syncItem.UpdatedAtRemote.GetValueOrDefault() == true))
                 {
                     SyncLogger.Instance.Log("remote, local and db exist. remote is updated. update local, update db", LogLevel.Information);
-                    return EnumSyncAction.UpdateLocalUpdateDb;
+                    return EnumSyncAction.UpdateLocal;
                 }
                 if (ReferenceEquals(syncItem.LocalItem, null) && !ReferenceEquals(syncItem.DBItem, null))
                 {
@@ -44,20 +44,20 @@ namespace Galleto.SyncV2.Helpers
                     if (((updatedAtRemote.GetValueOrDefault() == true) && (updatedAtRemote != null)) && updatedAtRemote.HasValue)
                     {
                         SyncLogger.Instance.Log("local does not exist. remote and db exist. remote is updated. insert local, update db", LogLevel.Information);
-                        return EnumSyncAction.InsertLocalUpdateDb;
+                        return EnumSyncAction.CreateLocal;
                     }
                 }
                 if ((syncItem.LocalItem != null) && ReferenceEquals(syncItem.DBItem, null))
                 {
                     SyncLogger.Instance.Log("remote and local exist. db does not exist. insert db", LogLevel.Information);
-                    return EnumSyncAction.InsertDb;
+                    return EnumSyncAction.CreateDb;
                 }
                 if (ReferenceEquals(syncItem.LocalItem, null) && ReferenceEquals(syncItem.DBItem, null))
                 {
                     SyncLogger.Instance.Log("remote exists. local and db do not exist. insert local, insert db", LogLevel.Information);
-                    return EnumSyncAction.InsertLocalUpdateDb;
+                    return EnumSyncAction.CreateLocal;
                 }
-                return EnumSyncAction.Nothing;
+                return EnumSyncAction.NoAction;
             }
             if (!ReferenceEquals(syncItem.DBItem, null))
             {
@@ -69,7 +69,7 @@ namespace Galleto.SyncV2.Helpers
                 SyncLogger.Instance.Log("remote and local do not exist. db exists. delete db", LogLevel.Information);
                 return EnumSyncAction.DeleteDb;
             }
-            return EnumSyncAction.Nothing;
+            return EnumSyncAction.NoAction;
         }
 
         private static EnumSyncAction GetItemSyncAction_TwoWay(SyncItemData syncItem)
@@ -79,17 +79,17 @@ namespace Galleto.SyncV2.Helpers
                 if ((syncItem.LocalItem != null) && (syncItem.RemoteItem != null))
                 {
                     SyncLogger.Instance.Log("db does not exist. local and remote exist. insert db", LogLevel.Information);
-                    return EnumSyncAction.InsertDb;
+                    return EnumSyncAction.CreateDb;
                 }
                 if (ReferenceEquals(syncItem.LocalItem, null) && (syncItem.RemoteItem != null))
                 {
                     SyncLogger.Instance.Log("db and local item does not exist, remote item exists. insert db, insert local", LogLevel.Information);
-                    return EnumSyncAction.InsertLocalUpdateDb;
+                    return EnumSyncAction.CreateLocal;
                 }
                 if ((syncItem.LocalItem != null) && ReferenceEquals(syncItem.RemoteItem, null))
                 {
                     SyncLogger.Instance.Log("local item exists, db and remote item does not exist. insert db, insert remote", LogLevel.Information);
-                    return EnumSyncAction.InsertRemoteUpdateDb;
+                    return EnumSyncAction.CreateRemote;
                 }
                 if (ReferenceEquals(syncItem.LocalItem, null) && ReferenceEquals(syncItem.RemoteItem, null))
                 {
@@ -102,30 +102,30 @@ namespace Galleto.SyncV2.Helpers
                 {
                     SyncLogger.Instance.Log("both local and remote are updated", LogLevel.Information);
                     EnumConflictResolution? conflictResolution = syncItem.SyncFolderData.DbFolder.ConflictResolution;
-                    EnumConflictResolution local = EnumConflictResolution.Local;
+                    EnumConflictResolution local = EnumConflictResolution.OutlookWins;
                     if (!conflictResolution.HasValue || (conflictResolution.GetValueOrDefault() == local))
                     {
                         SyncLogger.Instance.Log("local is dominant. update db, update remote", LogLevel.Information);
-                        return EnumSyncAction.UpdateRemoteUpdateDb;
+                        return EnumSyncAction.UpdateRemote;
                     }
                     conflictResolution = syncItem.SyncFolderData.DbFolder.ConflictResolution;
-                    EnumConflictResolution remote = EnumConflictResolution.Remote;
+                    EnumConflictResolution remote = EnumConflictResolution.ServerWins;
                     if (((conflictResolution.GetValueOrDefault() == remote) && (conflictResolution != null)) && conflictResolution.HasValue)
                     {
                         SyncLogger.Instance.Log("remote is dominant. update db, update local", LogLevel.Information);
-                        return EnumSyncAction.UpdateLocalUpdateDb;
+                        return EnumSyncAction.UpdateLocal;
                     }
-                    return EnumSyncAction.Nothing;
+                    return EnumSyncAction.NoAction;
                 }
                 if ((syncItem.UpdatedAtLocal.GetValueOrDefault() == true) && (syncItem.UpdatedAtLocal != null))
                 {
                     SyncLogger.Instance.Log("only local update. update db, update remote", LogLevel.Information);
-                    return EnumSyncAction.UpdateRemoteUpdateDb;
+                    return EnumSyncAction.UpdateRemote;
                 }
                 if ((syncItem.UpdatedAtRemote.GetValueOrDefault() == true) && (syncItem.UpdatedAtRemote != null))
                 {
                     SyncLogger.Instance.Log("only remote update. update db, update local", LogLevel.Information);
-                    return EnumSyncAction.UpdateLocalUpdateDb;
+                    return EnumSyncAction.UpdateLocal;
                 }
             }
             else
@@ -146,7 +146,7 @@ namespace Galleto.SyncV2.Helpers
                     return EnumSyncAction.DeleteDb;
                 }
             }
-            return EnumSyncAction.Nothing;
+            return EnumSyncAction.NoAction;
         }
 
         private static EnumSyncAction GetItemSyncAction_UploadToServer(SyncItemData syncItem)
@@ -156,7 +156,7 @@ namespace Galleto.SyncV2.Helpers
                 if (((syncItem.RemoteItem != null) && (syncItem.DBItem != null)) && (syncItem.UpdatedAtLocal.GetValueOrDefault() == true))
                 {
                     SyncLogger.Instance.Log("local, remote and db exist. local is updated. update remote, update db", LogLevel.Information);
-                    return EnumSyncAction.UpdateRemoteUpdateDb;
+                    return EnumSyncAction.UpdateRemote;
                 }
                 if (ReferenceEquals(syncItem.RemoteItem, null) && !ReferenceEquals(syncItem.DBItem, null))
                 {
@@ -164,20 +164,20 @@ namespace Galleto.SyncV2.Helpers
                     if (((updatedAtLocal.GetValueOrDefault() == true) && (updatedAtLocal != null)) && updatedAtLocal.HasValue)
                     {
                         SyncLogger.Instance.Log("remote item does not exist. local and db exist. local is updated. insert remote, update db", LogLevel.Information);
-                        return EnumSyncAction.InsertRemoteUpdateDb;
+                        return EnumSyncAction.CreateRemote;
                     }
                 }
                 if ((syncItem.RemoteItem != null) && ReferenceEquals(syncItem.DBItem, null))
                 {
                     SyncLogger.Instance.Log("local and remote exist. db does not exist. insert db", LogLevel.Information);
-                    return EnumSyncAction.InsertDb;
+                    return EnumSyncAction.CreateDb;
                 }
                 if (ReferenceEquals(syncItem.RemoteItem, null) && ReferenceEquals(syncItem.DBItem, null))
                 {
                     SyncLogger.Instance.Log("local exists. remote and db do not exist. insert remote, insert db", LogLevel.Information);
-                    return EnumSyncAction.InsertRemoteUpdateDb;
+                    return EnumSyncAction.CreateRemote;
                 }
-                return EnumSyncAction.Nothing;
+                return EnumSyncAction.NoAction;
             }
             if (!ReferenceEquals(syncItem.DBItem, null))
             {
@@ -189,7 +189,7 @@ namespace Galleto.SyncV2.Helpers
                 SyncLogger.Instance.Log("local and remote do not exist. db exists. delete db", LogLevel.Information);
                 return EnumSyncAction.DeleteDb;
             }
-            return EnumSyncAction.Nothing;
+            return EnumSyncAction.NoAction;
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Galleto.SyncV2.Types
         {
             get
             {
-                if (this.SyncFolderData.DbFolder.FolderType.Value == EnumDavFolderType.Vcard)
+                if (this.SyncFolderData.DbFolder.FolderType.Value == EnumDavFolderType.Contact)
                 {
                     return ".vcf";
                 }

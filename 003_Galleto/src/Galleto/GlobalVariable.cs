@@ -32,7 +32,17 @@ namespace Galleto
 
         public static readonly string WebSiteDownloadPageUrl = @"http://www.davsync.example/download/";
 
-        public static readonly string UpdateFolderUrl = @"https://download.davsync.example/updates/";
+        // GALLETO_UPDATE_URL points a run at another update folder (for example the stand-in in stubs/)
+        public static readonly string UpdateFolderUrl = Environment.GetEnvironmentVariable("GALLETO_UPDATE_URL") ?? @"https://download.davsync.example/updates/";
+
+        public static readonly string UpdateVersionFileName = @"release.xml";
+
+        // GALLETO_CONNECTIVITY_URL points the internet check of a new settings row at another address
+        public static readonly string ConnectivityCheckUrl = Environment.GetEnvironmentVariable("GALLETO_CONNECTIVITY_URL") ?? @"https://www.google.com";
+
+        public static readonly string SSlInfo = @"http://www.davsync.example/ssl-tls/";
+
+        public static readonly string ChangeEndpointDocument = @"http://www.davsync.example/change-endpoint/";
 
         public static readonly string DefaultSyncTime = @"300000";
 
@@ -51,6 +61,8 @@ namespace Galleto
         public static readonly string AutoWizardPathsFile = Path.Combine(System.Windows.Forms.Application.StartupPath, "autowizard.xml");
 
         public static readonly string ConfigurationFile = Path.Combine(ApplicationDataPath, "configuration.xml");
+
+        public static readonly string LogPath = Path.Combine(ApplicationDataPath, "logs");
 
         public static readonly string TmpPath = Path.Combine(ApplicationDataPath, "tmp");
 

@@ -29,6 +29,7 @@ namespace Galleto.Types.Enums
         Sogo = 24,
         Yahoo = 25,
         Yandex = 26,
-        Zimbra = 27
+        Zimbra = 27,
+        DAVICAL = 28
     }
 }

@@ -42,7 +42,7 @@ namespace Galleto.Types.Helpers
         /// <summary>
         /// Gets the first occurrence of value of property list given in string list.
         /// </summary>
-        public static string GetPropertyValueOfItem(string content, string propertyName, bool unfolded)
+        public static string GetPropertyValueOfItem(this string content, string propertyName, bool unfolded = true)
         {
             List<String> results = GetAllPropertyValuesOfItem(content, propertyName, unfolded);
             String result = null;

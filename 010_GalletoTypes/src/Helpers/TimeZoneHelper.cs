@@ -3,16 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 
-namespace Galleto
+namespace Galleto.Types.Helpers
 {
-    class TimeZoneData
+    public static class TimeZoneHelper
     {
         private static Dictionary<int, string> tzID = new Dictionary<int, string>();
         private static Dictionary<int, string> tzDN = new Dictionary<int, string>();
 
+        /// <summary>timezone.txt ("ID;Name" lines), shipped beside the program.</summary>
+        public static readonly string TimeZoneFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "timezone.txt");
+
         public static void LoadTimeZone()
         {
-            string timeZoneData = File.ReadAllText(GlobalVariable.TimeZoneFile);
+            string timeZoneData = File.ReadAllText(TimeZoneFile);
             string[] mySpan = timeZoneData.Split('\n');
             for (int i = 0; i < mySpan.Length; i++)
             {
@@ -26,10 +29,13 @@ namespace Galleto
             }
         }
 
-        public static string TimeZoneName(string q, bool isID)
+        public static string GetTimeZoneName(string q, bool isID)
         {
             try
             {
+                if (tzID.Count == 0)
+                    LoadTimeZone();
+
                 q = q.Replace("\"", string.Empty);
                 q = q.Replace("'", string.Empty);
                 if (isID)

@@ -41,7 +41,8 @@ namespace Galleto.Helpers
                 return string.Empty;
             }
 
-            return Keywords[keyword];
+            // text that is not a key (a message passed through as it is) is shown unchanged
+            return Keywords.TryGetValue(keyword, out string text) ? text : keyword;
         }
 
         public static List<LanguageEntity> GetLangaugeList()
@@ -114,7 +115,7 @@ namespace Galleto.Helpers
             Galleto.Enums.EnumLanguage enumLanguage = Galleto.Enums.EnumLanguage.English;
             try
             {
-                language = Helpers.SettingsHelper.Settings.Lang;
+                language = Helpers.SettingsHelper.Settings.Lang?.ToString();
             }
             catch (SQLiteException)
             {

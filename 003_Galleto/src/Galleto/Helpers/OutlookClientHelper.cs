@@ -10,6 +10,7 @@ namespace Galleto.Helpers
     {
         private static object syncRoot = new object();
         private static volatile OutlookClientHelper instance;
+        private IOutlookClient outlookClient;
 
         /// <summary>
         /// Gets the OutlookClientHelper instance

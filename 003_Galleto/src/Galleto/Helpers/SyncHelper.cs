@@ -5,7 +5,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
-using Galleto.SyncV2.Helpers;
+using Galleto.SyncV2;
 
 namespace Galleto.Helpers
 {
@@ -49,7 +49,7 @@ namespace Galleto.Helpers
             {
                 try
                 {
-                    ActiveLogger.ActiveLogType = EnumLogType.SyncLog;
+                    ActiveLogger.ActiveLogType = EnumLogType.Sync;
 
                     SyncLogger.Instance.Log("----------------SYNC STARTED----------------", LogLevel.Information);
 
@@ -75,13 +75,13 @@ namespace Galleto.Helpers
 
                     main.MainForm.SyncEnded();
 
-                    ActiveLogger.ActiveLogType = EnumLogType.MainLog;
+                    ActiveLogger.ActiveLogType = EnumLogType.App;
                 }
                 catch (Exception ex)
                 {
                     syncMutex.ReleaseMutex();
                     main.MainForm.SyncEnded();
-                    ActiveLogger.ActiveLogType = EnumLogType.MainLog;
+                    ActiveLogger.ActiveLogType = EnumLogType.App;
                     SyncLogger.Instance.LogException(ex);
                     throw;
                 }

@@ -1,26 +1,110 @@
 using System;
-using Microsoft.Win32;
-using Galleto.Providers;
-using Galleto.Interfaces;
+using System.Net;
+using System.Net.Security;
+using System.Threading.Tasks;
 
 namespace Galleto.Helpers
 {
-    public static class WebHelper
+    public class WebHelper
     {
+        private static readonly WebHelper instance = new WebHelper();
+
+        /// <summary>
+        /// Gets the WebHelper instance
+        /// </summary>
+        public static WebHelper Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>
+        /// Gets the proxy the settings ask for: the custom proxy, the system proxy, or none
+        /// </summary>
+        public IWebProxy AppProxy
+        {
+            get
+            {
+                var settings = SettingsHelper.Settings;
+                if (settings.UseCustomProxy == true && !string.IsNullOrWhiteSpace(settings.ProxyAddress))
+                {
+                    var proxy = settings.ProxyPort.HasValue ? new WebProxy(settings.ProxyAddress, settings.ProxyPort.Value) : new WebProxy(settings.ProxyAddress);
+                    proxy.BypassProxyOnLocal = true;
+                    if (!string.IsNullOrEmpty(settings.ProxyUsername) || !string.IsNullOrEmpty(settings.ProxyPassword))
+                    {
+                        proxy.Credentials = new NetworkCredential(settings.ProxyUsername, settings.ProxyPassword);
+                    }
+                    return proxy;
+                }
+
+                return settings.UseSystemProxy == true ? WebRequest.GetSystemWebProxy() : null;
+            }
+        }
+
         public static bool InternetConnectionAvaliable(string proxyAddress, Nullable<int> proxyPort, string proxyUsername, string proxyPassword)
+        {
+            WebProxy proxy = null;
+            if (!string.IsNullOrEmpty(proxyAddress))
+            {
+                proxy = proxyPort.HasValue ? new WebProxy(proxyAddress, proxyPort.Value) : new WebProxy(proxyAddress);
+                proxy.Credentials = new NetworkCredential(proxyUsername, proxyPassword);
+            }
+
+            return Instance.InternetConnectionAvaliable(proxy, null).Result;
+        }
+
+        /// <summary>
+        /// Checks the settings' connectivity URL through the application proxy
+        /// </summary>
+        public Task<bool> InternetConnectionAvaliable()
+        {
+            return InternetConnectionAvaliable(AppProxy, SettingsHelper.Settings.ConnectivityCheckUrl);
+        }
+
+        /// <summary>
+        /// True when the URL answers through the given proxy, whatever the HTTP status
+        /// </summary>
+        public async Task<bool> InternetConnectionAvaliable(IWebProxy proxy, string url)
         {
             try
             {
-                IHttpConnectionProvider httpConnection = new HttpConnectionProvider();
-                httpConnection.GetHttpResponse("http://www.google.com", null, null,
-                    proxyAddress, proxyPort, proxyUsername, proxyPassword,
-                    null, null, null, null, null);
+                var request = WebRequest.CreateHttp(string.IsNullOrWhiteSpace(url) ? GlobalVariable.ConnectivityCheckUrl : url);
+                request.Method = "HEAD";
+                request.Timeout = 15000;
+                request.Proxy = proxy;
+                using (await request.GetResponseAsync())
+                {
+                    return true;
+                }
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                ex.Response.Dispose();
                 return true;
             }
-            catch
+            catch (WebException)
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Applies the SSL/TLS settings to every HTTPS connection of the program
+        /// </summary>
+        public void ConfigureServicePointManager(bool? disableCertificateValidation, bool? enableSSL3, bool? enableTLS10, bool? enableTLS11, bool? enableTLS12)
+        {
+            SecurityProtocolType protocols = 0;
+            if (enableSSL3 == true) { protocols |= SecurityProtocolType.Ssl3; }
+            if (enableTLS10 == true) { protocols |= SecurityProtocolType.Tls; }
+            if (enableTLS11 == true) { protocols |= SecurityProtocolType.Tls11; }
+            if (enableTLS12 == true) { protocols |= SecurityProtocolType.Tls12; }
+            if (protocols != 0)
+            {
+                ServicePointManager.SecurityProtocol = protocols;
+            }
+
+            ServicePointManager.ServerCertificateValidationCallback = disableCertificateValidation == true
+                ? (RemoteCertificateValidationCallback)((sender, certificate, chain, errors) => true)
+                : null;
         }
     }
 }
