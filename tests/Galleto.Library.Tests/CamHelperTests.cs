@@ -35,7 +35,7 @@ namespace Galleto.Library.Tests
 
         private static CheckLicenseRequest Request(string url)
         {
-            return new CheckLicenseRequest(url, Secret, "login") { LicenseKey = "KEY-1", MachineCode = "MACHINE", CheckMachineCodes = true };
+            return new CheckLicenseRequest(url, Secret, "login") { LicenseKey = "KEY-1", MachineCode = MachineKeyHelper.CryptedMachineKey, CheckMachineCodes = true };
         }
 
         [Fact]
@@ -54,6 +54,7 @@ namespace Galleto.Library.Tests
             var data = root.Element("Data");
             Assert.Equal(new[] { "LicenseKey", "MachineCode", "CheckMachineCodes", "WebApiLogin" }, data.Elements().Select(e => e.Name.LocalName));
             Assert.Equal("KEY-1", data.Element("LicenseKey").Value);
+            Assert.Matches("^[0-9A-F]{32}$", data.Element("MachineCode").Value);
             Assert.Equal("True", data.Element("CheckMachineCodes").Value);
             var dataXml = posted.Substring(posted.IndexOf("<Data>"), posted.IndexOf("</Data>") + 7 - posted.IndexOf("<Data>"));
             Assert.Equal(Fingerprint(dataXml), root.Element("Fingerprint").Value);

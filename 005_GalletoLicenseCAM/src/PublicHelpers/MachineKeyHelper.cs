@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Management;
 using System.Security.Cryptography;
@@ -17,7 +19,16 @@ namespace Galleto.License.CAM.PublicHelpers
 
         static MachineKeyHelper()
         {
-            GetSerials();
+            try
+            {
+                GetSerials();
+            }
+            catch (NotImplementedException)
+            {
+                // WMI is not implemented under Mono: the host name and the OS's machine id stand for the serials
+                softwareId = Environment.MachineName;
+                hardwareId = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : string.Empty;
+            }
 
             using (var md5Hasher = MD5.Create())
             {
