@@ -4,6 +4,7 @@ namespace Galleto.Types.Enums
     {
         Trial = 1,
         Cam = 2,
-        Reseller = 3
+        Reseller = 3,
+        ENDPOINT = 4
     }
 }

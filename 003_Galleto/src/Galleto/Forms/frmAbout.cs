@@ -58,7 +58,7 @@ namespace Galleto.Forms
             txtProductData.AppendText(String.Format(" {0} \t\t: {1}\n",  LanguageHelper.GetText("SupportEmail"), GlobalVariable.SupportEmailAddress));
             txtProductData.AppendText(String.Format(" {0} \t\t\t: {1}\n",  LanguageHelper.GetText("WebSite"), GlobalVariable.ProductWebSite));
             txtProductData.AppendText(String.Format(" {0} \t\t: {1}\n",  LanguageHelper.GetText("LicenseSite"), LicenseHelper.CamHostname));
-            txtProductData.AppendText(String.Format(" {0} \t: {1}",  LanguageHelper.GetText("LicenseExpirationDate"), li.ExpirationDate.Value.ToShortDateString()));
+            txtProductData.AppendText(String.Format(" {0} \t: {1}",  LanguageHelper.GetText("LicenseExpirationDate"), li.ExpirationDate?.ToShortDateString()));
 
         }
         #endregion

@@ -315,7 +315,7 @@ namespace Galleto.Forms
                     pnlUserInfo.Visible = true;
                     // The TRIAL tag tells SaveUser to call CreateTrial rather than
                     // GetLicenseForCustomer.
-                    this.pnlUserInfo.Tag = EnumLicenseType.TRIAL;
+                    this.pnlUserInfo.Tag = EnumLicenseType.Trial;
                     // pnlRegister is hidden in trial mode, so the user panel takes its place
                     // directly under the selection bar.
                     this.pnlUserInfo.Location = pnlRegister.Location;
@@ -466,7 +466,7 @@ namespace Galleto.Forms
                         UIHelper.ShowDialogMessageBox(result.Message, MessageType.Error, MessageBoxMode.Information);
                     }
                 }
-                else if ((EnumLicenseType)pnlUserInfo.Tag == EnumLicenseType.TRIAL)
+                else if ((EnumLicenseType)pnlUserInfo.Tag == EnumLicenseType.Trial)
                 {
                     result = await LicenseHelper.CreateTrial(txtUserEmailAddress.Text,
                                                             txtUserFirstName.Text,

@@ -50,6 +50,8 @@ namespace Galleto.Forms
 		private IDavClient caldavClient;
 		private IDavClient carddavClient;
 
+		private List<DavFolder> boundDavFolders;
+
         public override string FormName
         {
             get
@@ -98,6 +100,7 @@ namespace Galleto.Forms
         /// </summary>
         private void BindDavFoldersToGrid(List<DavFolder> davFolders)
         {
+            this.boundDavFolders = davFolders;
             this.panelGrid.Visible = true;
             this.gridFolders.BorderStyle = BorderStyle.None;
             this.gridFolders.AutoGenerateColumns = false;
@@ -326,6 +329,14 @@ namespace Galleto.Forms
         /// message when none are found. The caller must have created both clients for this same URL
         /// first, as btnConnect_Click does.
         /// </summary>
+        /// <summary>
+        /// Binds the last found folders again, so that saved connections show as saved
+        /// </summary>
+        public void RefreshFolders()
+        {
+            this.BindDavFoldersToGrid(this.boundDavFolders);
+        }
+
         public async Task Connect(Uri url, string username, string password, EnumDavProvider? provider)
         {
             List<DavFolder> davFolders = new List<DavFolder>();

@@ -1,0 +1,140 @@
+namespace Galleto.Forms
+{
+    partial class frmEditConnection
+    {
+        private System.Windows.Forms.Label lblUrl;
+        private System.Windows.Forms.TextBox txtUrl;
+        private System.Windows.Forms.Label lblDisplayName;
+        private System.Windows.Forms.TextBox txtDisplayName;
+        private System.Windows.Forms.Label lblOutlookFolder;
+        private System.Windows.Forms.ComboBox cmbOutlookFolder;
+        private System.Windows.Forms.Label lblTransferType;
+        private System.Windows.Forms.ComboBox cmbTransferType;
+        private System.Windows.Forms.Label lblConflictResolution;
+        private System.Windows.Forms.ComboBox cmbConflictResolution;
+        private System.Windows.Forms.Label lblDaysToSyncInPast;
+        private System.Windows.Forms.NumericUpDown numDaysToSyncInPast;
+        private System.Windows.Forms.Label lblDaysToSyncInFuture;
+        private System.Windows.Forms.NumericUpDown numDaysToSyncInFuture;
+        private System.Windows.Forms.CheckBox cboxAbnormalityCheck;
+        private System.Windows.Forms.CheckBox cboxReminderForPastEvents;
+        private System.Windows.Forms.Button btnSave;
+        private System.Windows.Forms.Button btnCancel;
+
+        private void InitializeComponent()
+        {
+            this.lblUrl = new System.Windows.Forms.Label();
+            this.txtUrl = new System.Windows.Forms.TextBox();
+            this.lblDisplayName = new System.Windows.Forms.Label();
+            this.txtDisplayName = new System.Windows.Forms.TextBox();
+            this.lblOutlookFolder = new System.Windows.Forms.Label();
+            this.cmbOutlookFolder = new System.Windows.Forms.ComboBox();
+            this.lblTransferType = new System.Windows.Forms.Label();
+            this.cmbTransferType = new System.Windows.Forms.ComboBox();
+            this.lblConflictResolution = new System.Windows.Forms.Label();
+            this.cmbConflictResolution = new System.Windows.Forms.ComboBox();
+            this.lblDaysToSyncInPast = new System.Windows.Forms.Label();
+            this.numDaysToSyncInPast = new System.Windows.Forms.NumericUpDown();
+            this.lblDaysToSyncInFuture = new System.Windows.Forms.Label();
+            this.numDaysToSyncInFuture = new System.Windows.Forms.NumericUpDown();
+            this.cboxAbnormalityCheck = new System.Windows.Forms.CheckBox();
+            this.cboxReminderForPastEvents = new System.Windows.Forms.CheckBox();
+            this.btnSave = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            this.lblUrl.Location = new System.Drawing.Point(12, 15);
+            this.lblUrl.Name = "lblUrl";
+            this.lblUrl.Size = new System.Drawing.Size(150, 20);
+            this.txtUrl.Location = new System.Drawing.Point(170, 12);
+            this.txtUrl.Name = "txtUrl";
+            this.txtUrl.Size = new System.Drawing.Size(300, 20);
+            this.lblDisplayName.Location = new System.Drawing.Point(12, 45);
+            this.lblDisplayName.Name = "lblDisplayName";
+            this.lblDisplayName.Size = new System.Drawing.Size(150, 20);
+            this.txtDisplayName.Location = new System.Drawing.Point(170, 42);
+            this.txtDisplayName.Name = "txtDisplayName";
+            this.txtDisplayName.Size = new System.Drawing.Size(300, 20);
+            this.lblOutlookFolder.Location = new System.Drawing.Point(12, 75);
+            this.lblOutlookFolder.Name = "lblOutlookFolder";
+            this.lblOutlookFolder.Size = new System.Drawing.Size(150, 20);
+            this.cmbOutlookFolder.Location = new System.Drawing.Point(170, 72);
+            this.cmbOutlookFolder.Name = "cmbOutlookFolder";
+            this.cmbOutlookFolder.Size = new System.Drawing.Size(300, 20);
+            this.lblTransferType.Location = new System.Drawing.Point(12, 105);
+            this.lblTransferType.Name = "lblTransferType";
+            this.lblTransferType.Size = new System.Drawing.Size(150, 20);
+            this.cmbTransferType.Location = new System.Drawing.Point(170, 102);
+            this.cmbTransferType.Name = "cmbTransferType";
+            this.cmbTransferType.Size = new System.Drawing.Size(300, 20);
+            this.cmbTransferType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.lblConflictResolution.Location = new System.Drawing.Point(12, 135);
+            this.lblConflictResolution.Name = "lblConflictResolution";
+            this.lblConflictResolution.Size = new System.Drawing.Size(150, 20);
+            this.cmbConflictResolution.Location = new System.Drawing.Point(170, 132);
+            this.cmbConflictResolution.Name = "cmbConflictResolution";
+            this.cmbConflictResolution.Size = new System.Drawing.Size(300, 20);
+            this.cmbConflictResolution.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.lblDaysToSyncInPast.Location = new System.Drawing.Point(12, 165);
+            this.lblDaysToSyncInPast.Name = "lblDaysToSyncInPast";
+            this.lblDaysToSyncInPast.Size = new System.Drawing.Size(150, 20);
+            this.numDaysToSyncInPast.Location = new System.Drawing.Point(170, 162);
+            this.numDaysToSyncInPast.Name = "numDaysToSyncInPast";
+            this.numDaysToSyncInPast.Size = new System.Drawing.Size(300, 20);
+            this.numDaysToSyncInPast.Maximum = 3650;
+            this.lblDaysToSyncInFuture.Location = new System.Drawing.Point(12, 195);
+            this.lblDaysToSyncInFuture.Name = "lblDaysToSyncInFuture";
+            this.lblDaysToSyncInFuture.Size = new System.Drawing.Size(150, 20);
+            this.numDaysToSyncInFuture.Location = new System.Drawing.Point(170, 192);
+            this.numDaysToSyncInFuture.Name = "numDaysToSyncInFuture";
+            this.numDaysToSyncInFuture.Size = new System.Drawing.Size(300, 20);
+            this.numDaysToSyncInFuture.Maximum = 3650;
+            this.txtUrl.ReadOnly = true;
+            this.lblUrl.Text = "URL";
+            this.cboxAbnormalityCheck.Location = new System.Drawing.Point(170, 222);
+            this.cboxAbnormalityCheck.Name = "cboxAbnormalityCheck";
+            this.cboxAbnormalityCheck.Size = new System.Drawing.Size(300, 20);
+            this.cboxReminderForPastEvents.Location = new System.Drawing.Point(170, 248);
+            this.cboxReminderForPastEvents.Name = "cboxReminderForPastEvents";
+            this.cboxReminderForPastEvents.Size = new System.Drawing.Size(300, 20);
+            this.btnSave.Location = new System.Drawing.Point(314, 284);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(75, 25);
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            this.btnCancel.Location = new System.Drawing.Point(395, 284);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            // 
+            // frmEditConnection
+            // 
+            this.AcceptButton = this.btnSave;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(484, 321);
+            this.Controls.Add(this.lblUrl);
+            this.Controls.Add(this.txtUrl);
+            this.Controls.Add(this.lblDisplayName);
+            this.Controls.Add(this.txtDisplayName);
+            this.Controls.Add(this.lblOutlookFolder);
+            this.Controls.Add(this.cmbOutlookFolder);
+            this.Controls.Add(this.lblTransferType);
+            this.Controls.Add(this.cmbTransferType);
+            this.Controls.Add(this.lblConflictResolution);
+            this.Controls.Add(this.cmbConflictResolution);
+            this.Controls.Add(this.lblDaysToSyncInPast);
+            this.Controls.Add(this.numDaysToSyncInPast);
+            this.Controls.Add(this.lblDaysToSyncInFuture);
+            this.Controls.Add(this.numDaysToSyncInFuture);
+            this.Controls.Add(this.cboxAbnormalityCheck);
+            this.Controls.Add(this.cboxReminderForPastEvents);
+            this.Controls.Add(this.btnSave);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmEditConnection";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
