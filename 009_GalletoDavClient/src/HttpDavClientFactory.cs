@@ -12,7 +12,7 @@ namespace Galleto.Dav.Client
         public static IDavClient GetClient(EnumDavFolderType? type, Uri url, String username, String password, 
             String userAgent, IWebProxy proxy)
         {
-            if (type == EnumDavFolderType.AddressbookPersonal)
+            if (type == EnumDavFolderType.Contact)
             {
                 return new CarddavHttpClient(url, username, password, userAgent, proxy);
             }

@@ -223,7 +223,7 @@ namespace Galleto.Dav.Client.Clients
                                     {
                                         // Only VTODO was found, so the collection is listed as a
                                         // task folder.
-                                        folder.FolderType = EnumDavFolderType.Tasks;
+                                        folder.FolderType = EnumDavFolderType.Task;
                                         folders.Add(folder);
                                     }
                                     else if (!todo && dataevent)
@@ -245,7 +245,7 @@ namespace Galleto.Dav.Client.Clients
                                         DavFolder tasks_folder = new DavFolder();
                                         tasks_folder.DisplayName = folder.DisplayName;
                                         tasks_folder.FolderURL = folder.FolderURL;
-                                        tasks_folder.FolderType = EnumDavFolderType.Tasks;
+                                        tasks_folder.FolderType = EnumDavFolderType.Task;
                                         tasks_folder.Color = folder.Color;
                                         folders.Add(tasks_folder);
                                     }      
@@ -319,7 +319,7 @@ namespace Galleto.Dav.Client.Clients
                      xdoc = await prov.GetHttpResponseXml(Url, Username, Password, Proxy, UserAgent, new CalendarItemsDavRequest { ItemType = "VEVENT", DaysToSyncInPast = daysToSyncInPast,DaysToSyncInFuture = daysToSyncInFuture }, true);
                     
                 }
-                else if (folderType == EnumDavFolderType.Tasks)
+                else if (folderType == EnumDavFolderType.Task)
                 {
                     xdoc = await prov.GetHttpResponseXml(Url, Username, Password, Proxy, UserAgent, new CalendarItemsDavRequest { ItemType = "VTODO", DaysToSyncInPast = daysToSyncInPast, DaysToSyncInFuture = daysToSyncInFuture }, true);
                     

@@ -62,6 +62,13 @@ namespace Galleto.Dav.Client.Clients
             return await HasOption(Url, Username, Password, "addressbook");
         }
 
+        protected override async Task<bool> DoesFolderSupportReportQuery()
+        {
+            // "A" is the prefix under which addressbook-query is looked for in the folder's
+            // supported report set.
+            return await HasSupportedReportSet(Url, Username, Password, "A", "addressbook-query");
+        }
+
         public override async Task<DavFolderConnection> TestConnectionAsync()
         {
             // Any exception in the probes below is logged and the partly filled object is still
@@ -134,7 +141,7 @@ namespace Galleto.Dav.Client.Clients
                         {
                             // The type is fixed up front because every folder kept here is an
                             // address book, and no colour is ever read for contacts.
-                            DavFolder folder = new DavFolder() { FolderType = EnumDavFolderType.Contacts };
+                            DavFolder folder = new DavFolder() { FolderType = EnumDavFolderType.Contact };
 
                             // get folder url
                             XmlNode xfolderurl = node.SelectSingleNode("D:href", ns);

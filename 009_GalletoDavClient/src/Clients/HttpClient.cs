@@ -138,8 +138,8 @@ namespace Galleto.Dav.Client.Clients
                 // Padding keeps leading zero bytes: argb 1 gives "100", which is sent as
                 // "#00000100". HexToColor reads this layout back into the same ARGB value.
                 string color = $"#{hex.PadLeft(8, '0')}";
-                await new HttpConnectionProvider().GetHttpResponse(this.Url, Username, Password, this.Proxy, UserAgent,
-                    new CalendarColorSetDavRequest() { NewColorHex = color }, false, null);
+                (await new HttpConnectionProvider().GetHttpResponse(this.Url, Username, Password, this.Proxy, UserAgent,
+                    new CalendarColorSetDavRequest() { NewColorHex = color }, false, null)).Close();
             }
             catch(Exception ex)
             {
@@ -168,7 +168,7 @@ namespace Galleto.Dav.Client.Clients
         /// chosen from isCreate and etag, decides whether the server may only create the item, must
         /// match an existing version, or is given no condition.
         /// </summary>
-        public async Task<String> UploadItemAsync(EnumDavFolderType folderType, string filePath, Uri itemUrl, String filename, Boolean? isCreate, String etag)
+        public async Task<String> UploadItemAsync(EnumDavFolderType folderType, string filePath, Uri itemUrl = null, String filename = null, Boolean? isCreate = null, String etag = null)
         {
             String etagResult = null;
             var headers = new Dictionary<string, string>();
@@ -203,11 +203,11 @@ namespace Galleto.Dav.Client.Clients
 
             // Added in every case, after the conditional header has been chosen.
             headers.Add("Translate", "f");                  
-            var response = await new HttpConnectionProvider().GetHttpResponse(itemUrl, this.Username, this.Password, this.Proxy, this.UserAgent,
+            using var response = await new HttpConnectionProvider().GetHttpResponse(itemUrl, this.Username, this.Password, this.Proxy, this.UserAgent,
                 "PUT", this.ContentType, null, filePath, null, false, headers);
 
-            // Only 201 and 204 count as success; a 200 reply is treated as a failure.
-            if (response.StatusCode != HttpStatusCode.Created && response.StatusCode != HttpStatusCode.NoContent)
+            // Only 201, 204 and 200 count as success.
+            if (response.StatusCode != HttpStatusCode.Created && response.StatusCode != HttpStatusCode.NoContent && response.StatusCode != HttpStatusCode.OK)
             {
                 throw new Exception("Can not upload to server. Status code: " + response.StatusCode);
             }
@@ -240,7 +240,7 @@ namespace Galleto.Dav.Client.Clients
             // The delete only succeeds if the caller's tag still matches on the server. Any status
             // other than 204, 200 or 202 becomes an exception.
             var headers = new Dictionary<string, string>() { { "If-Match", etag } };
-            var response = await new HttpConnectionProvider().GetHttpResponse(itemUrl, this.Username, this.Password, this.Proxy, this.UserAgent,
+            using var response = await new HttpConnectionProvider().GetHttpResponse(itemUrl, this.Username, this.Password, this.Proxy, this.UserAgent,
                 "DELETE", null, null, null, null, false, headers);
 
             if (!response.StatusCode.Equals(HttpStatusCode.NoContent) && !response.StatusCode.Equals(HttpStatusCode.OK)
@@ -305,7 +305,6 @@ namespace Galleto.Dav.Client.Clients
             XmlNamespaceManager xmlnsManager = this.GetXmlNamespaceManager(doc);
             XmlNodeList xnList = doc.SelectNodes("/D:multistatus/D:response", xmlnsManager);
             List<DavItem> listDavItems = new List<DavItem>(xnList.Count);
-            String etag = String.Empty;
 
             if (xnList != null && xnList.Count > 0)
             {
@@ -323,6 +322,7 @@ namespace Galleto.Dav.Client.Clients
                         // The escape characters should be removed and escaped as spaces are not handled with aws webdav servers
                         string filename = Uri.EscapeDataString(Path.GetFileName(uri.LocalPath));
 
+                        String etag = String.Empty;
                         var getEtagNode = xnList[i].SelectSingleNode("D:propstat/D:prop/D:getetag", xmlnsManager);
 
                         if (getEtagNode != null && !String.IsNullOrEmpty(getEtagNode.InnerText))
@@ -404,7 +404,7 @@ namespace Galleto.Dav.Client.Clients
 
         /// <summary>
         /// Maps the resourcetype children of the reply to flags: a reply with both collection and
-        /// calendar gives Calendar | Collection. Other is kept only when none of the three is
+        /// calendar gives Calendar | Collection. None is kept only when none of the three is
         /// found.
         /// </summary>
         protected async Task<EnumDavFolderResourceType> GetFolderResourceType(Uri url, String username, String password)
@@ -416,14 +416,14 @@ namespace Galleto.Dav.Client.Clients
             var calendarNode = xml.SelectSingleNode("/D:multistatus/D:response/D:propstat/D:prop/D:resourcetype/C:calendar", xmlNamespaceManager);
             var collectionNode = xml.SelectSingleNode("/D:multistatus/D:response/D:propstat/D:prop/D:resourcetype/D:collection", xmlNamespaceManager);
 
-            var result = EnumDavFolderResourceType.Other;
-            result |= (addressBookNode != null) ? EnumDavFolderResourceType.AddressBook : EnumDavFolderResourceType.Other;
-            result |= (calendarNode != null) ? EnumDavFolderResourceType.Calendar : EnumDavFolderResourceType.Other;
-            result |= (collectionNode != null) ? EnumDavFolderResourceType.Collection : EnumDavFolderResourceType.Other;
+            var result = EnumDavFolderResourceType.None;
+            result |= (addressBookNode != null) ? EnumDavFolderResourceType.Addressbook : EnumDavFolderResourceType.None;
+            result |= (calendarNode != null) ? EnumDavFolderResourceType.Calendar : EnumDavFolderResourceType.None;
+            result |= (collectionNode != null) ? EnumDavFolderResourceType.Collection : EnumDavFolderResourceType.None;
 
-            if (result.HasFlag(EnumDavFolderResourceType.Calendar) || result.HasFlag(EnumDavFolderResourceType.Collection) || result.HasFlag(EnumDavFolderResourceType.AddressBook))
+            if (result.HasFlag(EnumDavFolderResourceType.Calendar) || result.HasFlag(EnumDavFolderResourceType.Collection) || result.HasFlag(EnumDavFolderResourceType.Addressbook))
             {
-                result &= ~EnumDavFolderResourceType.Other;
+                result &= ~EnumDavFolderResourceType.None;
             }
             return result;
         }
@@ -503,7 +503,7 @@ namespace Galleto.Dav.Client.Clients
             try
             {
                 var httpConnectionProvider = new HttpConnectionProvider();
-                var responseMessage = await httpConnectionProvider.GetHttpResponse(url, this.Username, this.Password, this.Proxy, this.UserAgent,
+                using var responseMessage = await httpConnectionProvider.GetHttpResponse(url, this.Username, this.Password, this.Proxy, this.UserAgent,
                     new GetLastModifiedDateDavRequest(), false);
             }
             catch (WebException ex)

@@ -40,8 +40,8 @@ namespace Galleto.Dav.Client.DavRequests
                     </C:calendar-query>";
 
                 return string.Format(content, ItemType,
-                    DateTime.UtcNow.AddDays(-DaysToSyncInPast).ToString("yyyyMMddT000000Z"),
-                    DateTime.UtcNow.AddDays(DaysToSyncInFuture + 1).ToString("yyyyMMddT000000Z"));
+                    DateTime.UtcNow.AddDays(-DaysToSyncInPast).ToString("yyyyMMddT000000Z", System.Globalization.CultureInfo.InvariantCulture),
+                    DateTime.UtcNow.AddDays(DaysToSyncInFuture + 1).ToString("yyyyMMddT000000Z", System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

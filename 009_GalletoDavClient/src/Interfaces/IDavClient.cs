@@ -39,7 +39,7 @@ namespace Galleto.Dav.Client.Interfaces
         /// <param name="isCreate">true if only for creation, false if update only and null if is undefined</param>
         /// <param name="etag">the etag of the item if isCreate is false</param>
         /// <returns>the etag of the uploaded item</returns>
-        Task<String> UploadItemAsync(EnumDavFolderType folderType, string filePath, Uri itemUrl, String filename, Boolean? isCreate, String etag);
+        Task<String> UploadItemAsync(EnumDavFolderType folderType, string filePath, Uri itemUrl = null, String filename = null, Boolean? isCreate = null, String etag = null);
         Task DeleteItemAsync(Uri itemUrl, String etag);
     }
 }

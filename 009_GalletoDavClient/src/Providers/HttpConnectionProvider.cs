@@ -44,9 +44,7 @@ namespace Galleto.Dav.Client.Providers
             {
                 foreach (var header in additionalHeaders)
                 {
-                    if (String.IsNullOrEmpty(header.Value))
-                        request.Headers.Add(header.Key);
-                    else
+                    if (!String.IsNullOrEmpty(header.Value))
                         request.Headers.Add(header.Key, header.Value);
                 }
             }
@@ -86,6 +84,7 @@ namespace Galleto.Dav.Client.Providers
             if (verifyDate 
                 && !DavHelper.VerifyResponseDate(response))
             {
+                response.Close();
                 throw new Exception("Timezone difference detected between local machine and server. Server Date: "
                         + response.Headers["Date"].ToString());
             }
@@ -126,7 +125,8 @@ namespace Galleto.Dav.Client.Providers
         {
             var httpResponse = await GetHttpResponse(url, username, password, webProxy,
                 userAgent, method, contentType, content, filename, depth, verifyDate, additionalHeaders);
-            return httpResponse.Headers;
+            using (httpResponse)
+                return httpResponse.Headers;
         }
 
         private String StreamToString(HttpWebResponse httpResponse)
