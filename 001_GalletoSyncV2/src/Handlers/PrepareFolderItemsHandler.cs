@@ -43,6 +43,7 @@ namespace Galleto.SyncV2.Handlers
 
                 for (var i = 0; i < HandlerData.LocalItems.Count; i++)
                 {
+                    SyncSettings.Instance.StatusHandler?.Invoke("SyncingToDavServer", HandlerData.DbFolder.LocalSrc, i + 1, HandlerData.LocalItems.Count);
                     var itemData = new SyncItemData
                     {
                         SyncFolderData = HandlerData,
@@ -56,6 +57,7 @@ namespace Galleto.SyncV2.Handlers
 
                 for (var i = 0; i < HandlerData.RemoteItems.Count; i++)
                 {
+                    SyncSettings.Instance.StatusHandler?.Invoke("SyncingToOutlook", HandlerData.DbFolder.RemoteDisplayName, i + 1, HandlerData.RemoteItems.Count);
                     var itemData = new SyncItemData
                     {
                         SyncFolderData = HandlerData,

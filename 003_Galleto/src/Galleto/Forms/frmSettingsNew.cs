@@ -324,7 +324,7 @@ namespace Galleto.Forms
                     }
 
                     SettingsModuleOperations settings = new SettingsModuleOperations();
-                    // Every field is taken from the form, including tabs that were never opened.
+                    // The fields of the form are taken from it, including tabs that were never opened.
                     // ProxyPort becomes null when the text is not an int, for example "" or "80a".
                     // The language is rebuilt from the combo's int value.
                     SettingsEntity entity = new SettingsEntity
@@ -346,7 +346,11 @@ namespace Galleto.Forms
                         EnableSSL3 = cboxEnableSSL3.Checked,
                         EnableTLS10 = cboxEnableTLS10.Checked,
                         EnableTLS11 = cboxEnableTLS11.Checked,
-                        EnableTLS12 = cboxEnableTLS12.Checked
+                        EnableTLS12 = cboxEnableTLS12.Checked,
+                        // fields this form does not show keep their stored values
+                        EnableDebug = SettingsHelper.Settings.EnableDebug,
+                        IsTrayIcon = SettingsHelper.Settings.IsTrayIcon,
+                        EnableProxy = SettingsHelper.Settings.EnableProxy
                     };
 
                     settings.Update(entity);
