@@ -202,7 +202,7 @@ namespace Galleto.Forms
                     // Only links that are not TwoWay get a status icon. A failed link shows its
                     // ErrorCause as tooltip, which the Connectivity click case shows again in a
                     // message box.
-                    if (il.TransferType != EnumTransferType.TwoWay)
+                    if (il.TransferType != EnumTransferType.TwoWaySync)
                     {
                         if (il.ErrorState == true)
                         {
@@ -222,7 +222,7 @@ namespace Galleto.Forms
                         gridConnections["Connectivity", i].Value = new Bitmap(1, 1);
                     }
 
-                    if (il.TransferType == EnumTransferType.TwoWay)
+                    if (il.TransferType == EnumTransferType.TwoWaySync)
                     {
                         // Overrides the column's refresh icon so TwoWay rows show no sync button.
                         // The Sync click case refuses TwoWay links separately.
@@ -347,7 +347,7 @@ namespace Galleto.Forms
                             // The sync is awaited inside the try, so an error from
                             // SyncHelper.StartSync reaches the catch below and is shown to the
                             // user.
-                            if (entity.TransferType != EnumTransferType.TwoWay)
+                            if (entity.TransferType != EnumTransferType.TwoWaySync)
                                 await SyncHelper.StartSync(entity);
                             break;
                         case "Connectivity":

@@ -425,7 +425,7 @@ namespace Galleto.Forms
                     FolderURL = url,
                     Username = username,
                     Password = password,
-                    FolderType = EnumDavFolderType.Addressbook,
+                    FolderType = EnumDavFolderType.Contact,
                     DisplayName = await this.carddavClient.GetFolderDisplaynameAsync(),
                     Connection = carddavConnection
                 };

@@ -296,7 +296,7 @@ namespace Galleto.Forms.PopupForms
                             break;
                         case "Export":
                             // Any folder type other than Contacts is treated as a calendar.
-                            if (folderType != EnumDavFolderType.Contacts)
+                            if (folderType != EnumDavFolderType.Contact)
                             {
                                 this.saveFileDialog.Filter = "Calendar File (*.ics)|*.ics";
 
@@ -351,7 +351,7 @@ namespace Galleto.Forms.PopupForms
         {
             try
             {
-                if (folderType != EnumDavFolderType.Contacts)
+                if (folderType != EnumDavFolderType.Contact)
                 {
                     this.openFileDialog.Filter = "File (*.ics)|*.ics";
 

@@ -96,15 +96,15 @@ namespace Galleto.Forms.PopupForms
             // The action filters narrow one after another. With Create and Update both checked, a
             // row must match both sets, and since no action is in both, the grid ends up empty.
             if (checkCreate.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.Create || s.SyncAction == EnumSyncAction.CreateRemote).ToList();
+                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.CreateLocal || s.SyncAction == EnumSyncAction.CreateRemote).ToList();
             }
 
             if (checkUpdate.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.Update || s.SyncAction == EnumSyncAction.UpdateRemote).ToList();
+                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.UpdateLocal || s.SyncAction == EnumSyncAction.UpdateRemote).ToList();
             }
 
             if (checkDelete.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.Delete || s.SyncAction == EnumSyncAction.DeleteRemote).ToList();
+                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.DeleteLocal || s.SyncAction == EnumSyncAction.DeleteRemote).ToList();
             }
 
             if (checkError.Checked) {
@@ -205,7 +205,7 @@ namespace Galleto.Forms.PopupForms
                     }
 
                     // The export icon appears only for delete actions that finished without error.
-                    if ((syncItemLog.SyncAction == EnumSyncAction.Delete || syncItemLog.SyncAction == EnumSyncAction.DeleteRemote) && syncItemLog.ErrorState != true && syncItemLog.EndDate != null) {
+                    if ((syncItemLog.SyncAction == EnumSyncAction.DeleteLocal || syncItemLog.SyncAction == EnumSyncAction.DeleteRemote) && syncItemLog.ErrorState != true && syncItemLog.EndDate != null) {
                         gridSyncItemLogs["Export", index].Value = Properties.Resources.export;
                         gridSyncItemLogs["Export", index].ToolTipText = LanguageHelper.GetText("Export");
                     }
