@@ -1,0 +1,2 @@
+// Namespaces that form files import; they declare no types (the loggers live in namespace Galleto).
+namespace Galleto.Logger.Core { }
