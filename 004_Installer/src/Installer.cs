@@ -56,6 +56,15 @@ namespace Installer
 
         public override void Install(IDictionary savedState)
         {
+            // Mono's installutil gives the installer no context and takes no /name=value switches:
+            // the parameters then come from the environment variables of the same names
+            if (Context == null)
+            {
+                Context = new InstallContext();
+                Context.Parameters["verifyMSOutlookSettings"] = Environment.GetEnvironmentVariable("verifyMSOutlookSettings");
+                Context.Parameters["cpu"] = Environment.GetEnvironmentVariable("cpu");
+            }
+
             base.Install(savedState);
 
             try

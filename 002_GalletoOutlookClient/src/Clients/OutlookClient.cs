@@ -59,8 +59,7 @@ namespace Galleto.Outlook.Client.Clients
         //------------------------------------------------------------------------
         public void CreateOutlookSession()
             {
-            Type rdoSessionType = Type.GetTypeFromCLSID(new Guid("{29AB7A12-B531-450E-8F7A-EA94C2F3C05F}"));
-            this.OutlookSession = (RDOSession)Activator.CreateInstance(rdoSessionType);
+            this.OutlookSession = new RDOSession();
             }
         //------------------------------------------------------------------------
         public List<string> GetMapiProfiles()

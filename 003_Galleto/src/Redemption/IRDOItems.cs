@@ -33,5 +33,9 @@ namespace Redemption
         [DispId(0x6002000e)]
         [return: MarshalAs(UnmanagedType.Interface)]
         RDOMail Find([In][MarshalAs(UnmanagedType.BStr)] string Filter);
+
+        [DispId(0x60020010)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        RDOItems Restrict([In][MarshalAs(UnmanagedType.BStr)] string Filter);
     }
 }

@@ -36,6 +36,13 @@ namespace Redemption
 
 
 
+        RDOProfiles Profiles
+        {
+            [DispId(5)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
         [DispId(7)]
         [return: MarshalAs(UnmanagedType.Interface)]
         RDOFolder GetDefaultFolder([In] rdoDefaultFolders FolderType);

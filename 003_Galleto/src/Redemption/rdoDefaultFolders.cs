@@ -1,0 +1,9 @@
+namespace Redemption
+{
+    public enum rdoDefaultFolders
+    {
+        olFolderCalendar = 9,
+        olFolderContacts = 10,
+        olFolderTasks = 13
+    }
+}

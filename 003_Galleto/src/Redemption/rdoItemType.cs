@@ -1,0 +1,9 @@
+namespace Redemption
+{
+    public enum rdoItemType
+    {
+        olAppointmentItem = 1,
+        olContactItem = 2,
+        olTaskItem = 3
+    }
+}
