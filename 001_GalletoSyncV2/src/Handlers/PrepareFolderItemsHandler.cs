@@ -8,6 +8,7 @@ using Galleto.SyncV2.Helpers;
 using Galleto.SyncV2.Types;
 using Galleto.Types.Entities;
 using Galleto.Types.Enums;
+using Galleto.Types.Helpers;
 
 namespace Galleto.SyncV2.Handlers
 {

@@ -41,8 +41,8 @@ namespace Galleto.SyncV2.Handlers
                 .Append("Dav folder url: ").AppendLine(HandlerData.DbFolder.RemoteSrc.OriginalString)
                 .Append("Dav folder username: ").AppendLine(HandlerData.DbFolder.Username)
                 .Append("Outlook folder: ").AppendLine(HandlerData.DbFolder.LocalSrc)
-                .Append("Transfer Type: ").AppendLine(EnumHelper.GetEnumValue(typeof(Types.Enums.EnumTransferType), (int)HandlerData.DbFolder.TransferType.GetValueOrDefault()))
-                .Append("Folder Type: ").AppendLine(EnumHelper.GetEnumValue(typeof(Types.Enums.EnumDavFolderType), (int)HandlerData.DbFolder.FolderType.GetValueOrDefault()))
+                .Append("Transfer Type: ").AppendLine(EnumHelper.GetEnumValue(typeof(Galleto.Types.Enums.EnumTransferType), (int)HandlerData.DbFolder.TransferType.GetValueOrDefault()))
+                .Append("Folder Type: ").AppendLine(EnumHelper.GetEnumValue(typeof(Galleto.Types.Enums.EnumDavFolderType), (int)HandlerData.DbFolder.FolderType.GetValueOrDefault()))
                 .Append("Error exists: ").AppendLine((HandlerData.DbFolder.ErrorState == true) ? "yes" : "no");
 
             SyncLogger.Instance.Log(builder.ToString(), LogLevel.Debug);

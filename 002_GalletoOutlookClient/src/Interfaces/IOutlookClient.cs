@@ -21,6 +21,10 @@ namespace Galleto.Outlook.Client.Interfaces
         //------------------------------------------------------------------------
         RDOFolder GetFolder(EnumDavFolderType folderType, string folderName);
         //------------------------------------------------------------------------
+        List<string> GetFolderNames(EnumDavFolderType folderType);
+        //------------------------------------------------------------------------
+        bool CreateFolder(string folderName, EnumDavFolderType folderType);
+        //------------------------------------------------------------------------
         Task<DateTime> ImportItemAsync(string filePath, EnumDavFolderType folderType, string outlookFolder, string uid = null, bool? setReminder = false);
         //------------------------------------------------------------------------
         Task ExportItemAsync(string uid, EnumDavFolderType folderType, string outlookFolder, string path);

@@ -81,7 +81,7 @@ namespace Galleto.Forms
             try
             {
                 var result = await LicenseHelper.CheckLicense();
-                GlobalVariable.Lock = !result.Valid;
+                GlobalVariable.Lock = result.Valid != true;
             }
             catch (Exception ex)
             {

@@ -17,7 +17,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Independentsoft.Webdav.Providers;
 using Newtonsoft.Json;
 using Galleto.Database.Modules;
 using Galleto.Dav.Client.Clients;

@@ -85,6 +85,14 @@ namespace Galleto.Helpers
         }
 
         /// <summary>
+        /// Create a remember me file for a connection with one URL
+        /// </summary>
+        public static void CreateRememberDavServerFile(string davServerName, string url, string username, string password)
+        {
+            CreateRememberDavServerFile(davServerName, username, password, url, null);
+        }
+
+        /// <summary>
         /// Delete the remember me file
         /// </summary>
         public static void DeleteRememberDavServerFile(string davServerName)
@@ -175,6 +183,11 @@ namespace Galleto.Helpers
         public string Password { get; set; }
         public string CaldavUrl { get; set; }
         public string CardDavUrl { get; set; }
+
+        /// <summary>
+        /// The one URL of a connection, kept in the CalDAV place of the file
+        /// </summary>
+        public string Url { get { return CaldavUrl; } }
     }
 
 }

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Windows.Forms.Ribbon;
 using Galleto.Database.Modules;
 using Galleto.Forms.BaseForms;
 using Galleto.Helpers;

@@ -6,7 +6,6 @@
  * content into a field that the save dialog's FileOk handler then writes, while the import
  * button's open dialog uploads the chosen file in its FileOk handler and reloads the grid.
  */
-using Independentsoft.Webdav;
 using Galleto.Dav.Client.Clients;
 using Galleto.Dav.Client.Interfaces;
 using Galleto.Database.Modules;
