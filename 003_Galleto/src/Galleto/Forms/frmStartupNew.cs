@@ -64,7 +64,14 @@ namespace Galleto.Forms
             // Clips the borderless window to rounded corners with a 20 by 20 pixel curve. It has
             // to run after InitializeComponent, because Width and Height come from the ClientSize
             // set there.
-            this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 20, 20));
+            try
+            {
+                this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 20, 20));
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // Without gdi32 (Mono) the window keeps its square corners.
+            }
         }
 
         /// <summary>

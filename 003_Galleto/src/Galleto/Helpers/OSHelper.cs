@@ -26,8 +26,13 @@ namespace Galleto.Helpers
         /// </summary>
         public static void SetStartupShortcut(string name, string exePath)
         {
+            if (string.IsNullOrEmpty(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Startup)))
+            {
+                // no Startup folder on this system (Mono): the caller falls back to the Run registry entry
+                throw new System.UnauthorizedAccessException("There is no startup folder");
+            }
+
             var path = ShortcutPath(name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, "[InternetShortcut]\r\nURL=file:///" + exePath.Replace('\\', '/') + "\r\n");
         }
 
