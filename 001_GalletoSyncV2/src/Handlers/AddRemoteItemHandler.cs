@@ -160,7 +160,7 @@ namespace Galleto.SyncV2.Handlers
                     LastModified = lastModifiedDate,
                     TransferToLocal = false,
                     FolderListId = HandlerData.SyncFolderData.DbFolder.Id,
-                    Filename = $"{HandlerData.LocalItem.Uid}{HandlerData.ItemExtension}",
+                    Filename = System.Uri.EscapeDataString(Path.GetFileNameWithoutExtension(HandlerData.LocalItem.Uid) + HandlerData.ItemExtension), // named as the server client names and lists it
                     ErrorState = false
                 });
 
