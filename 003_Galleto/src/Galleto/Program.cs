@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Galleto.Database;
 using Galleto.Forms;
@@ -14,9 +13,19 @@ namespace Galleto
         [STAThread]
         static void Main()
         {
-            using (var mutex = new Mutex(true, GlobalVariable.ProductName.Replace(" ", "_"), out bool createdNew))
+            Directory.CreateDirectory(GlobalVariable.ApplicationDataPath);
+            AppLogger.Instance.Initialize(EnumLogType.App.ToString(), GlobalVariable.LogPath);
+            SyncLogger.Instance.Initialize(EnumLogType.Sync.ToString(), GlobalVariable.LogPath);
+            DbVariables.ConnectionString = GlobalVariable.ConString;
+
+            // One instance at a time: the running one holds a lock on this file (a lock that Mono also keeps between processes)
+            using (var instanceLock = new FileStream(Path.Combine(GlobalVariable.ApplicationDataPath, "galleto.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
-                if (!createdNew)
+                try
+                {
+                    instanceLock.Lock(0, 1);
+                }
+                catch (IOException)
                 {
                     MessageBox.Show(LanguageHelper.GetText("AnotherInstanceRunning"), GlobalVariable.ShortProductName);
                     return;
@@ -24,11 +33,6 @@ namespace Galleto
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-
-                Directory.CreateDirectory(GlobalVariable.ApplicationDataPath);
-                AppLogger.Instance.Initialize(EnumLogType.App.ToString(), GlobalVariable.LogPath);
-                SyncLogger.Instance.Initialize(EnumLogType.Sync.ToString(), GlobalVariable.LogPath);
-                DbVariables.ConnectionString = GlobalVariable.ConString;
 
                 using (var startup = new frmStartupNew())
                 {
