@@ -63,10 +63,14 @@ namespace Galleto.Forms
             if (this.lastLogContent.Length != logs.Length)
             {
                 this.lastLogContent = logs;
-                this.txtLog.Text = logs;
+                // read on the worker thread, shown on the window's thread
+                Invoke(new MethodInvoker(() =>
+                {
+                    this.txtLog.Text = logs;
 
-                txtLog.SelectionStart = txtLog.Text.Length;
-                txtLog.ScrollToCaret();
+                    txtLog.SelectionStart = txtLog.Text.Length;
+                    txtLog.ScrollToCaret();
+                }));
             }
         }
 

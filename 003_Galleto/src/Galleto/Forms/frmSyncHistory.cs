@@ -393,7 +393,7 @@ namespace Galleto.Forms
             }
             if (entity.ItemCountDeletedOnRemote > 0 || entity.ItemCountCreatedOnRemote > 0 || entity.ItemCountUpdatedOnRemote > 0)
             {
-                sb.AppendLine("Server(");
+                sb.Append("Server(");
                 if (entity.ItemCountDeletedOnRemote > 0)
                 {
                     sb.Append(entity.ItemCountDeletedOnRemote).Append(" ").Append(LanguageHelper.GetText("Delete")).Append(",");

@@ -56,6 +56,9 @@ namespace Galleto.Helpers
         {
             if (File.Exists(file))
             {
+                // the loggers keep their files open and would write on at the old length: applying
+                // their configuration again closes the files, so the next line starts the emptied file
+                NLog.LogManager.Configuration = NLog.LogManager.Configuration;
                 using (new FileStream(file, FileMode.Truncate, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
                 {
                 }

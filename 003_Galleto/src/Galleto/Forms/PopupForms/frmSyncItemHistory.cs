@@ -93,18 +93,11 @@ namespace Galleto.Forms.PopupForms
 
             // Copies the cache so filtering never changes ListSyncItemLogs.
             var searchedLogs = new List<SyncItemLogEntity>(ListSyncItemLogs);
-            // The action filters narrow one after another. With Create and Update both checked, a
-            // row must match both sets, and since no action is in both, the grid ends up empty.
-            if (checkCreate.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.CreateLocal || s.SyncAction == EnumSyncAction.CreateRemote).ToList();
-            }
-
-            if (checkUpdate.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.UpdateLocal || s.SyncAction == EnumSyncAction.UpdateRemote).ToList();
-            }
-
-            if (checkDelete.Checked) {
-                searchedLogs = searchedLogs.Where(s => s.SyncAction == EnumSyncAction.DeleteLocal || s.SyncAction == EnumSyncAction.DeleteRemote).ToList();
+            // A row matches when its action is one of the checked kinds.
+            if (checkCreate.Checked || checkUpdate.Checked || checkDelete.Checked) {
+                searchedLogs = searchedLogs.Where(s => (checkCreate.Checked && (s.SyncAction == EnumSyncAction.CreateLocal || s.SyncAction == EnumSyncAction.CreateRemote))
+                    || (checkUpdate.Checked && (s.SyncAction == EnumSyncAction.UpdateLocal || s.SyncAction == EnumSyncAction.UpdateRemote))
+                    || (checkDelete.Checked && (s.SyncAction == EnumSyncAction.DeleteLocal || s.SyncAction == EnumSyncAction.DeleteRemote))).ToList();
             }
 
             if (checkError.Checked) {
