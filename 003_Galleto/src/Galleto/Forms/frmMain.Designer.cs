@@ -11,6 +11,7 @@ namespace Galleto.Forms
         private System.Windows.Forms.NotifyIcon notifyIcon;
         private System.Windows.Forms.ContextMenuStrip cmTray;
         private System.Windows.Forms.Timer tmrSync;
+        private System.Windows.Forms.ToolStripMenuItem mnuHome;
         private System.Windows.Forms.ToolStripMenuItem mnuConnections;
         private System.Windows.Forms.ToolStripMenuItem mnuNewConnection;
         private System.Windows.Forms.ToolStripMenuItem mnuSyncNow;
@@ -48,6 +49,7 @@ namespace Galleto.Forms
             this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.cmTray = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tmrSync = new System.Windows.Forms.Timer(this.components);
+            this.mnuHome = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuConnections = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuNewConnection = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSyncNow = new System.Windows.Forms.ToolStripMenuItem();
@@ -65,6 +67,8 @@ namespace Galleto.Forms
             this.mnuTrayOpen = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuTrayExit = new System.Windows.Forms.ToolStripMenuItem();
             this.SuspendLayout();
+            this.mnuHome.Name = "mnuHome";
+            this.mnuHome.Click += new System.EventHandler(this.mnuHome_Click);
             this.mnuConnections.Name = "mnuConnections";
             this.mnuConnections.Click += new System.EventHandler(this.mnuConnections_Click);
             this.mnuNewConnection.Name = "mnuNewConnection";
@@ -100,7 +104,7 @@ namespace Galleto.Forms
             // 
             // rMain
             // 
-            this.rMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuConnections, this.mnuNewConnection, this.mnuSyncNow, this.mnuSyncHistory, this.mnuTools, this.mnuHelp, this.mnuExit });
+            this.rMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuHome, this.mnuConnections, this.mnuNewConnection, this.mnuSyncNow, this.mnuSyncHistory, this.mnuTools, this.mnuHelp, this.mnuExit });
             this.rMain.Name = "rMain";
             // 
             // pnlHome

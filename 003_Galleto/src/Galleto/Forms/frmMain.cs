@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Galleto.Forms.BaseForms;
@@ -51,6 +52,7 @@ namespace Galleto.Forms
         {
             base.TranslateControlNames();
 
+            mnuHome.Text = LanguageHelper.GetText("Home");
             mnuConnections.Text = LanguageHelper.GetText("Connections");
             mnuNewConnection.Text = LanguageHelper.GetText("NewConnection");
             mnuSyncNow.Text = LanguageHelper.GetText("SyncNow");
@@ -128,6 +130,7 @@ namespace Galleto.Forms
         /// </summary>
         private void ShowInMain(Form form)
         {
+            CloseEmbeddedForms();
             pnlHome.Visible = false;
             form.TopLevel = false;
             form.FormBorderStyle = FormBorderStyle.None;
@@ -136,6 +139,17 @@ namespace Galleto.Forms
             Controls.Add(form);
             form.BringToFront();
             form.Show();
+        }
+
+        /// <summary>
+        /// Closes the windows shown inside the main window, which brings the home panel back
+        /// </summary>
+        private void CloseEmbeddedForms()
+        {
+            foreach (var embedded in Controls.OfType<Form>().ToList())
+            {
+                embedded.Close();
+            }
         }
 
         private void ShowDialogForm(Form form)
@@ -182,6 +196,8 @@ namespace Galleto.Forms
         }
 
         #region menu
+
+        private void mnuHome_Click(object sender, EventArgs e) { CloseEmbeddedForms(); }
 
         private void mnuConnections_Click(object sender, EventArgs e) { ShowDialogForm(new frmConnections()); }
 
