@@ -164,10 +164,9 @@ namespace Galleto.Forms
         {
             try
             {
-                var custom = SettingsHelper.Settings.UseCustomProxy == true;
+                var proxy = SettingsHelper.CustomProxy;
                 var release = UpdateHelper.CheckForUpdate(GlobalVariable.UpdateFolderUrl, GlobalVariable.UpdateVersionFileName, GlobalVariable.ProductVersion, GlobalVariable.ProductRevision,
-                    custom ? SettingsHelper.Settings.ProxyAddress : null, custom ? SettingsHelper.Settings.ProxyPort : null,
-                    custom ? SettingsHelper.Settings.ProxyUsername : null, custom ? SettingsHelper.Settings.ProxyPassword : null);
+                    proxy.ProxyAddress, proxy.ProxyPort, proxy.ProxyUsername, proxy.ProxyPassword);
 
                 if (release != null)
                 {

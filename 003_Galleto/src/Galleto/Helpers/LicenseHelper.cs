@@ -286,14 +286,12 @@ namespace Galleto.Helpers
         /// </summary>
         private static Task<WebApiResponse> Call(WebApiRequest request)
         {
-            var settings = SettingsHelper.Settings;
-            var custom = settings.UseCustomProxy == true;
+            var proxy = SettingsHelper.CustomProxy;
             return Task.Run(() =>
             {
                 try
                 {
-                    return CamHelper.CallWebApiMethod(request, custom ? settings.ProxyAddress : null, custom ? settings.ProxyPort : null,
-                        custom ? settings.ProxyUsername : null, custom ? settings.ProxyPassword : null);
+                    return CamHelper.CallWebApiMethod(request, proxy.ProxyAddress, proxy.ProxyPort, proxy.ProxyUsername, proxy.ProxyPassword);
                 }
                 catch (System.Reflection.TargetInvocationException ex) when (ex.InnerException != null)
                 {

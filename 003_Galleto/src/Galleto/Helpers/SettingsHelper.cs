@@ -27,6 +27,14 @@ namespace Galleto.Helpers
             }
         }
 
+        /// <summary>
+        /// The settings when they ask for a custom proxy, else a row without proxy values
+        /// </summary>
+        public static SettingsEntity CustomProxy
+        {
+            get { return Settings.UseCustomProxy == true ? Settings : new SettingsEntity(); }
+        }
+
         #endregion
 
         //constructor
