@@ -324,11 +324,6 @@ namespace Galleto.Forms
         }
 
         /// <summary>
-        /// Collects folders for the address and binds them to the grid, or shows a search failure
-        /// message when none are found. The caller must have created both clients for this same URL
-        /// first, as btnConnect_Click does.
-        /// </summary>
-        /// <summary>
         /// Binds the last found folders again, so that saved connections show as saved
         /// </summary>
         public void RefreshFolders()
@@ -336,6 +331,11 @@ namespace Galleto.Forms
             this.BindDavFoldersToGrid(this.boundDavFolders);
         }
 
+        /// <summary>
+        /// Collects folders for the address and binds them to the grid, or shows a search failure
+        /// message when none are found. The caller must have created both clients for this same URL
+        /// first, as btnConnect_Click does.
+        /// </summary>
         public async Task Connect(Uri url, string username, string password, EnumDavProvider? provider)
         {
             List<DavFolder> davFolders = new List<DavFolder>();
