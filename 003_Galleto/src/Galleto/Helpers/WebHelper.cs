@@ -27,13 +27,7 @@ namespace Galleto.Helpers
                 var settings = SettingsHelper.Settings;
                 if (settings.UseCustomProxy == true && !string.IsNullOrWhiteSpace(settings.ProxyAddress))
                 {
-                    var proxy = settings.ProxyPort.HasValue ? new WebProxy(settings.ProxyAddress, settings.ProxyPort.Value) : new WebProxy(settings.ProxyAddress);
-                    proxy.BypassProxyOnLocal = true;
-                    if (!string.IsNullOrEmpty(settings.ProxyUsername) || !string.IsNullOrEmpty(settings.ProxyPassword))
-                    {
-                        proxy.Credentials = new NetworkCredential(settings.ProxyUsername, settings.ProxyPassword);
-                    }
-                    return proxy;
+                    return CreateProxy(settings.ProxyAddress, settings.ProxyPort, settings.ProxyUsername, settings.ProxyPassword);
                 }
 
                 return settings.UseSystemProxy == true ? WebRequest.GetSystemWebProxy() : null;
@@ -42,14 +36,22 @@ namespace Galleto.Helpers
 
         public static bool InternetConnectionAvaliable(string proxyAddress, Nullable<int> proxyPort, string proxyUsername, string proxyPassword)
         {
-            WebProxy proxy = null;
-            if (!string.IsNullOrEmpty(proxyAddress))
-            {
-                proxy = proxyPort.HasValue ? new WebProxy(proxyAddress, proxyPort.Value) : new WebProxy(proxyAddress);
-                proxy.Credentials = new NetworkCredential(proxyUsername, proxyPassword);
-            }
-
+            var proxy = string.IsNullOrEmpty(proxyAddress) ? null : CreateProxy(proxyAddress, proxyPort, proxyUsername, proxyPassword);
             return Instance.InternetConnectionAvaliable(proxy, null).Result;
+        }
+
+        /// <summary>
+        /// A proxy at the address, bypassed for local addresses, with credentials when a username or password is given
+        /// </summary>
+        private static WebProxy CreateProxy(string address, int? port, string username, string password)
+        {
+            var proxy = port.HasValue ? new WebProxy(address, port.Value) : new WebProxy(address);
+            proxy.BypassProxyOnLocal = true;
+            if (!string.IsNullOrEmpty(username) || !string.IsNullOrEmpty(password))
+            {
+                proxy.Credentials = new NetworkCredential(username, password);
+            }
+            return proxy;
         }
 
         /// <summary>
