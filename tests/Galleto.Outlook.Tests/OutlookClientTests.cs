@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Galleto.Outlook.Client.Clients;
 using Galleto.Outlook.Client.Interfaces;
@@ -107,6 +108,10 @@ namespace Galleto.Outlook.Tests
                 await client.ImportItemAsync(Write(EnumDavFolderType.Task, "task" + days, "Task", DateTime.UtcNow.AddDays(days)), EnumDavFolderType.Task, Tasks, "task" + days);
             }
             await client.ImportItemAsync(Write(EnumDavFolderType.Task, "undated", "Task"), EnumDavFolderType.Task, Tasks, "undated");
+            // a task that started before the window and has no due date is outside it
+            string started = Write(EnumDavFolderType.Task, "started", "Task", DateTime.UtcNow.AddDays(-40));
+            File.WriteAllText(started, Regex.Replace(File.ReadAllText(started), "DUE:.*\r\n", ""));
+            await client.ImportItemAsync(started, EnumDavFolderType.Task, Tasks, "started");
 
             Assert.Equal(new[] { "event2" }, (await client.GetFolderItemsAsync(EnumDavFolderType.Calendar, Calendar, 5, 30)).Select(i => i.Uid));
             Assert.Equal(new[] { "task2", "undated" }, (await client.GetFolderItemsAsync(EnumDavFolderType.Task, Tasks, 5, 30)).Select(i => i.Uid).OrderBy(u => u));

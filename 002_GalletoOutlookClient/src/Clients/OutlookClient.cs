@@ -268,7 +268,7 @@ namespace Galleto.Outlook.Client.Clients
                         folderItems = localFolder.Items.Restrict("([StartDate] > '" + startDate + "' and [DueDate] < '" + endDate + "') or " +
                                                                  "([StartDate] > '" + startDate + "' and [StartDate] < '" + endDate + "') or " +
                                                                  "([DueDate] > '" + startDate + "' and [DueDate] < '" + endDate + "') or " +
-                                                                 "([DueDate] = null and [DueDate] = null)");
+                                                                 "([StartDate] = null and [DueDate] = null)");
                         break;
                     case EnumDavFolderType.Contact:
                         folderItems = localFolder.Items;
