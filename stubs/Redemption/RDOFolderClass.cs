@@ -106,7 +106,7 @@ namespace Redemption
         // A snapshot: items saved or deleted while it is walked do not disturb it
         private List<RDOMailClass> All
         {
-            get { return Directory.GetFiles(path, "*.item").OrderBy(f => f, StringComparer.Ordinal).Select(RDOMailClass.Load).Where(i => restriction == null || Matches(restriction, i)).ToList(); }
+            get { lock (RDOMailClass.Store) return Directory.GetFiles(path, "*.item").OrderBy(f => f, StringComparer.Ordinal).Select(RDOMailClass.Load).Where(i => restriction == null || Matches(restriction, i)).ToList(); }
         }
 
         public int Count

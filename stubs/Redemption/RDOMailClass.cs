@@ -19,6 +19,9 @@ namespace Redemption
         // Outlook's date for "none"
         internal static readonly DateTime NoDate = new DateTime(4501, 1, 1);
 
+        // The sync reads a folder while it saves and deletes items on another thread: one at a time
+        internal static readonly object Store = new object();
+
         private static readonly Regex PropertyLine = new Regex(@"^(?:[\w-]+\.)?([\w-]+)((?:;(?:""[^""]*""|[^"":;])*)*):(.*)$");
 
         private readonly rdoItemType type;
@@ -84,12 +87,12 @@ namespace Redemption
         {
             long now = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             LastModificationTime = new DateTime(Math.Max(now, LastModificationTime.Ticks / TimeSpan.TicksPerSecond + 1) * TimeSpan.TicksPerSecond, DateTimeKind.Local);
-            File.WriteAllText(file, "ItemType: " + type + "\nReceivedByName: " + ReceivedByName + "\nLastModificationTime: " + LastModificationTime.ToString("o", CultureInfo.InvariantCulture) + "\nReminderSet: " + ReminderSet + "\n\n" + content);
+            lock (Store) File.WriteAllText(file, "ItemType: " + type + "\nReceivedByName: " + ReceivedByName + "\nLastModificationTime: " + LastModificationTime.ToString("o", CultureInfo.InvariantCulture) + "\nReminderSet: " + ReminderSet + "\n\n" + content);
         }
 
         public void Delete(object DeleteFlags = null)
         {
-            File.Delete(file);
+            lock (Store) File.Delete(file);
         }
 
         public void Import(string Path, object Type = null)
