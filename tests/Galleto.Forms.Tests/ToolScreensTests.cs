@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using Galleto.Database.Modules;
 using Galleto.Forms.PopupForms;
@@ -57,6 +58,11 @@ namespace Galleto.Forms.Tests
                 Assert.Equal(new bool?[] { false, true, true }, new[] { saved.EnableTLS10, saved.EnableTLS11, saved.EnableTLS12 });
                 Assert.Equal("Second profile", saved.MapiProfile);
                 Assert.True(saved.IsTrayIcon);
+
+                // the main window applies the saved SSL/TLS switches at start
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+                using (Open(new frmMain()))
+                    Assert.Equal(SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
             });
         }
 

@@ -34,6 +34,8 @@ namespace Galleto.Forms
             notifyIcon.Icon = Icon ?? SystemIcons.Application;
             notifyIcon.Visible = SettingsHelper.Settings.IsTrayIcon == true;
             SetStatus(LanguageHelper.GetText("Idle"));
+            WebHelper.Instance.ConfigureServicePointManager(SettingsHelper.Settings.DisableCertificateValidation, SettingsHelper.Settings.EnableSSL3,
+                SettingsHelper.Settings.EnableTLS10, SettingsHelper.Settings.EnableTLS11, SettingsHelper.Settings.EnableTLS12);
 
             int syncTime;
             if (int.TryParse(SettingsHelper.Settings.SyncTime, out syncTime) && syncTime > 0)
