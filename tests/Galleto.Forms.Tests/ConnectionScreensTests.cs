@@ -69,6 +69,8 @@ namespace Galleto.Forms.Tests
                     Assert.Equal(EnumDavFolderType.Calendar, saved.FolderType);
                     Assert.Equal(EnumDavProvider.Baikal, saved.DavProvider);
                     Assert.Equal(RadicaleFixture.Password, EncryptionHelper.Decrypt(saved.Password));
+                    // it syncs through the proxy that the settings gave the search
+                    Assert.Equal(new bool?[] { SettingsHelper.Settings.UseSystemProxy == true, SettingsHelper.Settings.UseCustomProxy == true }, new[] { saved.UseSystemProxy, saved.UseCustomProxy });
                     Assert.Contains("Server work", OutlookClientHelper.Instance.OutlookClient.GetFolderNames(EnumDavFolderType.Calendar));
                     Assert.Equal("Server work", grid["OutlookFolder", row].Value);
 

@@ -50,8 +50,13 @@ namespace Galleto.Forms
                 EnableReminderForPastEvents = false,
                 SyncedBefore = false,
                 ErrorState = false,
-                UseSystemProxy = true,
-                UseCustomProxy = false
+                // the connection syncs through the proxy that the settings gave its test and discovery
+                UseSystemProxy = SettingsHelper.Settings.UseSystemProxy == true,
+                UseCustomProxy = SettingsHelper.Settings.UseCustomProxy == true,
+                ProxyAddress = SettingsHelper.CustomProxy.ProxyAddress,
+                ProxyPort = SettingsHelper.CustomProxy.ProxyPort,
+                ProxyUsername = SettingsHelper.CustomProxy.ProxyUsername,
+                ProxyPassword = SettingsHelper.CustomProxy.ProxyPassword
             })
         {
         }
