@@ -63,7 +63,7 @@ namespace Galleto.Helpers
         }
 
         /// <summary>
-        /// True when the URL answers through the given proxy, whatever the HTTP status
+        /// True when the URL answers through the given proxy, whatever the HTTP status, unless the proxy refuses the credentials
         /// </summary>
         public async Task<bool> InternetConnectionAvaliable(IWebProxy proxy, string url)
         {
@@ -81,7 +81,7 @@ namespace Galleto.Helpers
             catch (WebException ex) when (ex.Response != null)
             {
                 ex.Response.Dispose();
-                return true;
+                return ((HttpWebResponse)ex.Response).StatusCode != HttpStatusCode.ProxyAuthenticationRequired;
             }
             catch (WebException)
             {
