@@ -10,12 +10,14 @@ namespace Galleto.Forms.PopupForms
     public partial class frmDialogBox : GalletoForm
     {
         private readonly string title;
+        private readonly MessageBoxMode mode;
 
         public frmDialogBox(string message, MessageType type, MessageBoxMode mode, string title)
         {
             InitializeComponent();
 
             this.title = title;
+            this.mode = mode;
             lblMessage.Text = message;
             txtInput.Visible = mode == MessageBoxMode.Input;
             btnNo.Visible = mode != MessageBoxMode.Information;
@@ -37,7 +39,7 @@ namespace Galleto.Forms.PopupForms
         /// </summary>
         public string InputValue
         {
-            get { return txtInput.Visible ? txtInput.Text : null; }
+            get { return mode == MessageBoxMode.Input ? txtInput.Text : null; }
         }
 
         public override string FormName
