@@ -59,9 +59,15 @@ namespace Galleto.Tests
                 Assert.True(Pass(Call<object>(startup, "CheckOutlookProfile")));
                 Assert.True(Pass(Call<object>(startup, "CheckAutoStart")));
 
-                // the licence server refuses: the licence dialog opens once, then the check fails
+                // the licence server refuses: the licence dialog opens once, then the check fails; the check runs on
+                // this thread, so the dialog's modal loop and the timer that closes it share one UI thread
                 object licence = null;
-                var shown = StandIns.CloseDialogOf(async () => licence = await Check(startup, "CheckLicense"), typeof(frmLicense));
+                var shown = StandIns.CloseDialogOf(async () =>
+                {
+                    var task = Call<Task>(startup, "CheckLicense");
+                    await task;
+                    licence = task.GetType().GetProperty("Result").GetValue(task);
+                }, typeof(frmLicense));
                 Assert.NotNull(shown);
                 Assert.False(Pass(licence));
                 Assert.Equal("License not found", Message(licence));
