@@ -161,9 +161,14 @@ namespace Galleto.Forms.Tests
                     var text = Get<TextBox>(form, "txtLog");
                     Drive(() => { }, () => text.Text.Contains("a line of the sync log"));
 
-                    text.Select(text.Text.IndexOf("a line of the sync log"), 6);
-                    Call(form, "txtLog_MouseDown", text, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
-                    Assert.True(Get<ToolStripMenuItem>(form, "cmCopy").Enabled);
+                    // the log's timer may still show a fresh read, which moves the caret to the end: select and
+                    // right-click until Copy is offered
+                    Drive(() => { }, () =>
+                    {
+                        text.Select(text.Text.IndexOf("a line of the sync log"), 6);
+                        Call(form, "txtLog_MouseDown", text, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                        return Get<ToolStripMenuItem>(form, "cmCopy").Enabled;
+                    });
                     Call(form, "cmCopy_Click", null, EventArgs.Empty);
                     Assert.Equal("a line", Clipboard.GetText());
 
