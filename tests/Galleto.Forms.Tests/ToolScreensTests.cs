@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Galleto.Database.Modules;
 using Galleto.Forms.PopupForms;
@@ -155,10 +156,14 @@ namespace Galleto.Forms.Tests
             OnUi(() =>
             {
                 GlobalVariable.IsSyncLogForm = true;
-                SyncLogger.Instance.Log("a line of the sync log");
-                using (var form = Open(new frmLog()))
+                var log = new frmLog();
+                // the window shows the log again when it grows: its first read finds the log as it is now, so that the
+                // new line reaches the window through its timer, not in the middle of Show (where Mono runs Invokes)
+                typeof(frmLog).GetField("lastLogContent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(log, LoggingHelper.GetSyncLogs());
+                using (var form = Open(log))
                 {
                     var text = Get<TextBox>(form, "txtLog");
+                    SyncLogger.Instance.Log("a line of the sync log");
                     Drive(() => { }, () => text.Text.Contains("a line of the sync log"));
 
                     // the log's timer may still show a fresh read, which moves the caret to the end: select and
