@@ -42,13 +42,19 @@ namespace Galleto.Outlook.Tests
             start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
             foreach (string variable in environment)
                 start.EnvironmentVariables[variable.Split('=')[0]] = variable.Split('=')[1];
-            using (var process = Process.Start(start))
+            for (int attempt = 1; ; attempt++)
             {
-                var error = process.StandardError.ReadToEndAsync();
-                string output = process.StandardOutput.ReadToEnd() + error.Result;
-                process.WaitForExit();
-                Assert.True(process.ExitCode == 0, output);
-                return output;
+                using (var process = Process.Start(start))
+                {
+                    var error = process.StandardError.ReadToEndAsync();
+                    string output = process.StandardOutput.ReadToEnd() + error.Result;
+                    process.WaitForExit();
+                    // Mono itself dies now and then in its timer thread while the runtime shuts down: run it once more
+                    if (process.ExitCode != 0 && attempt == 1 && output.Contains("FATAL UNHANDLED EXCEPTION") && output.Contains("Timer+Scheduler"))
+                        continue;
+                    Assert.True(process.ExitCode == 0, output);
+                    return output;
+                }
             }
         }
     }
