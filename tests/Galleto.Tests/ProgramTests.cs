@@ -26,13 +26,21 @@ namespace Galleto.Tests
         }
 
         /// <summary>
+        /// Awaits an async check and returns its result
+        /// </summary>
+        private static async Task<object> ResultOf(Task task)
+        {
+            await task.ConfigureAwait(false);
+            return task.GetType().GetProperty("Result").GetValue(task);
+        }
+
+        /// <summary>
         /// Runs an async check on a pool thread, as the startup screen runs its checks, and returns its result
         /// </summary>
         private static async Task<object> Check(object form, string method)
         {
             var task = (Task)await Task.Run(() => Call<object>(form, method)).ConfigureAwait(false);
-            await task.ConfigureAwait(false);
-            return task.GetType().GetProperty("Result").GetValue(task);
+            return await ResultOf(task).ConfigureAwait(false);
         }
 
         private static bool Pass(object checkResult)
@@ -62,12 +70,7 @@ namespace Galleto.Tests
                 // the licence server refuses: the licence dialog opens once, then the check fails; the check runs on
                 // this thread, so the dialog's modal loop and the timer that closes it share one UI thread
                 object licence = null;
-                var shown = StandIns.CloseDialogOf(async () =>
-                {
-                    var task = Call<Task>(startup, "CheckLicense");
-                    await task;
-                    licence = task.GetType().GetProperty("Result").GetValue(task);
-                }, typeof(frmLicense));
+                var shown = StandIns.CloseDialogOf(async () => licence = await ResultOf(Call<Task>(startup, "CheckLicense")), typeof(frmLicense));
                 Assert.NotNull(shown);
                 Assert.False(Pass(licence));
                 Assert.Equal("License not found", Message(licence));
