@@ -2,7 +2,8 @@
 # Starts GalleTo (003_Galleto/galleto.exe) on Mono with the stand-ins of stubs/: Radicale as the
 # CalDAV/CardDAV server, the licence server (always refuses), the update server, and the Outlook store
 # stand-in registered in Mono's registry. Every address the program names points at 127.0.0.1.
-# The run keeps its data in GALLETO_RUN_DIR (default ~/.galleto-run). Without an X display the
+# The run keeps its data in GALLETO_RUN_DIR (default ~/.galleto-run), the program's database, logs and
+# licence file in its config folder (Mono's application data folder). Without an X display the
 # program runs under xvfb-run.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -10,6 +11,7 @@ run="${GALLETO_RUN_DIR:-$HOME/.galleto-run}"
 mkdir -p "$run"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$run/registry}"
 export GALLETO_OUTLOOK_STORE="${GALLETO_OUTLOOK_STORE:-$run/outlook}"
+export XDG_CONFIG_HOME="$run/config"
 export GALLETO_CAM_SECRET="${GALLETO_CAM_SECRET:-local-secret}"
 export GALLETO_CAM_LOGIN="${GALLETO_CAM_LOGIN:-galleto}"
 export GALLETO_CAM_HOST="http://127.0.0.1:${LICENCE_PORT:-8081}/"
