@@ -86,9 +86,9 @@ namespace Galleto.Forms.Tests
         {
             OnUi(() =>
             {
-                var calendar = Connection(server.CalendarUrl, EnumDavFolderType.Calendar, "Backup calendar");
-                OutlookClientHelper.Instance.OutlookClient.CreateFolder("Backup calendar", EnumDavFolderType.Calendar);
-                using (var outlook = Open(new frmOutlookItemsNew(EnumDavFolderType.Calendar, "Backup calendar")))
+                var calendar = Connection(server.CalendarUrl, EnumDavFolderType.Calendar, "Team & Work");
+                OutlookClientHelper.Instance.OutlookClient.CreateFolder("Team & Work", EnumDavFolderType.Calendar);
+                using (var outlook = Open(new frmOutlookItemsNew(EnumDavFolderType.Calendar, "Team & Work")))
                     Import(outlook, "gridOutlookItems", ItemFile(EnumDavFolderType.Calendar, "in-outlook"));
                 using (var upload = Open(new frmServerItemsNew(calendar)))
                     Import(upload, "gridServerItems", ItemFile(EnumDavFolderType.Calendar, "on-server"));
@@ -114,10 +114,12 @@ namespace Galleto.Forms.Tests
 
                 string backup = Directory.GetDirectories(target).Single();
                 string index = File.ReadAllText(Path.Combine(backup, "backup.outdav"));
-                Assert.Contains("<outlook><folder><type>calendar</type><src>Backup calendar</src><dst>Backup calendar_Calendar</dst><item><name>1</name><uid>in-outlook</uid></item></folder></outlook>", index);
+                // names are written escaped: the index is well-formed XML
+                Assert.Equal("Team & Work", System.Xml.Linq.XDocument.Parse(index).Root.Element("outlook").Element("folder").Element("src").Value);
+                Assert.Contains("<outlook><folder><type>calendar</type><src>Team &amp; Work</src><dst>Team &amp; Work_Calendar</dst><item><name>1</name><uid>in-outlook</uid></item></folder></outlook>", index);
                 Assert.Contains("<dav><folder><type>calendar</type><src>" + server.CalendarUrl + "</src>", index);
-                Assert.Contains("UID:in-outlook", File.ReadAllText(Path.Combine(backup, "outlook", "Backup calendar_Calendar", "1.ics")));
-                Assert.Contains("UID:on-server", File.ReadAllText(Path.Combine(backup, "dav", "Backup calendar_Calendar", "1.ics")));
+                Assert.Contains("UID:in-outlook", File.ReadAllText(Path.Combine(backup, "outlook", "Team & Work_Calendar", "1.ics")));
+                Assert.Contains("UID:on-server", File.ReadAllText(Path.Combine(backup, "dav", "Team & Work_Calendar", "1.ics")));
             });
         }
     }

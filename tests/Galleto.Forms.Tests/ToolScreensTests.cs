@@ -156,15 +156,14 @@ namespace Galleto.Forms.Tests
             OnUi(() =>
             {
                 GlobalVariable.IsSyncLogForm = true;
-                var log = new frmLog();
-                // the window shows the log again when it grows: its first read finds the log as it is now, so that the
-                // new line reaches the window through its timer, not in the middle of Show (where Mono runs Invokes)
-                typeof(frmLog).GetField("lastLogContent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(log, LoggingHelper.GetSyncLogs());
-                using (var form = Open(log))
+                SyncLogger.Instance.Log("a line of the sync log");
+                using (var form = Open(new frmLog()))
                 {
+                    // the log is shown as the window opens, and again when it grows
                     var text = Get<TextBox>(form, "txtLog");
-                    SyncLogger.Instance.Log("a line of the sync log");
-                    Drive(() => { }, () => text.Text.Contains("a line of the sync log"));
+                    Assert.Contains("a line of the sync log", text.Text);
+                    SyncLogger.Instance.Log("a later line");
+                    Drive(() => { }, () => text.Text.Contains("a later line"));
 
                     // the log's timer may still show a fresh read, which moves the caret to the end: select and
                     // right-click until Copy is offered

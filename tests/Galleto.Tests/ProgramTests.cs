@@ -3,16 +3,18 @@ using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Galleto.Database.Modules;
 using Galleto.Forms;
 using Galleto.Helpers;
+using Galleto.Types.Enums;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Galleto.Tests
 {
-    public class ProgramTests
+    public class ProgramTests : IClassFixture<StandInsEnd>
     {
         public ProgramTests()
         {
@@ -65,7 +67,10 @@ namespace Galleto.Tests
                 Assert.True(Pass(Check(startup, "CheckInternetConnection").Result));
                 Assert.True(Pass(Call<object>(startup, "CheckOutlook")));
                 Assert.True(Pass(Call<object>(startup, "CheckOutlookProfile")));
+                // autostart is set as a Run entry of the user (Mono has no Startup folder); the test takes it away again
                 Assert.True(Pass(Call<object>(startup, "CheckAutoStart")));
+                Assert.True(OSHelper.CheckStartupRegistry(GlobalVariable.ProductName, RegistryHive.CurrentUser));
+                OSHelper.DeleteStartupRegistry(GlobalVariable.ProductName, RegistryHive.CurrentUser);
 
                 // the licence server refuses: the licence dialog opens once, then the check fails; the check runs on
                 // this thread, so the dialog's modal loop and the timer that closes it share one UI thread
@@ -116,6 +121,32 @@ namespace Galleto.Tests
             Assert.True(GlobalVariable.Lock);
             Assert.False(GlobalVariable.SyncStarted);
             Assert.Empty(new SyncLogModuleOperations().ReadAll());
+        }
+
+        [Fact]
+        public void MainWindowShowsTheSavedLanguage()
+        {
+            CheckDatabase();
+            var settings = SettingsHelper.Settings;
+            try
+            {
+                settings.Lang = EnumLanguage.German;
+                new SettingsModuleOperations().Update(settings);
+                SettingsHelper.ClearSettings();
+                LanguageHelper.ClearLoadedLanguage();
+                using (var mainForm = new frmMain())
+                {
+                    mainForm.TranslateControlNames();
+                    Assert.Equal("Einstellungen", ((ToolStripMenuItem)typeof(frmMain).GetField("mnuSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mainForm)).Text);
+                }
+            }
+            finally
+            {
+                settings.Lang = EnumLanguage.English;
+                new SettingsModuleOperations().Update(settings);
+                SettingsHelper.ClearSettings();
+                LanguageHelper.ClearLoadedLanguage();
+            }
         }
 
         [Fact]

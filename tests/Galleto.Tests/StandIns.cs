@@ -36,13 +36,16 @@ namespace Galleto.Tests
             Environment.SetEnvironmentVariable("GALLETO_UPDATE_URL", $"http://127.0.0.1:{port}/updates/");
             Environment.SetEnvironmentVariable("GALLETO_CONNECTIVITY_URL", $"http://127.0.0.1:{port}/");
 
-            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
-            {
-                licenceServer.Kill();
-                updateServer.Kill();
-            };
-
             StartProgram();
+        }
+
+        /// <summary>
+        /// Ends the licence and update servers
+        /// </summary>
+        public static void Stop()
+        {
+            licenceServer.Kill();
+            updateServer.Kill();
         }
 
         /// <summary>
@@ -138,6 +141,17 @@ namespace Galleto.Tests
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             }
             return dir;
+        }
+    }
+
+    /// <summary>
+    /// Ends the stand-ins when the tests are done (the test host ends without running ProcessExit)
+    /// </summary>
+    public class StandInsEnd : IDisposable
+    {
+        public void Dispose()
+        {
+            StandIns.Stop();
         }
     }
 }

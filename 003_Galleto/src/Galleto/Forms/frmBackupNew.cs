@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -230,9 +231,9 @@ namespace Galleto.Forms
                 }
 
                 backupXml.Append("<src>");
-                backupXml.Append(connection.LocalSrc);                
+                backupXml.Append(SecurityElement.Escape(connection.LocalSrc));                
                 backupXml.Append("</src><dst>");
-                backupXml.Append(safeDstFolderName);                
+                backupXml.Append(SecurityElement.Escape(safeDstFolderName));                
                 backupXml.Append("</dst>");
 
                 // Item files are numbered from 1 within each folder, and the index records which
@@ -244,7 +245,7 @@ namespace Galleto.Forms
                     backupXml.Append("<item><name>");
                     backupXml.Append(counter);
                     backupXml.Append("</name><uid>");
-                    backupXml.Append(item.Uid);
+                    backupXml.Append(SecurityElement.Escape(item.Uid));
                     backupXml.Append("</uid></item>");
 
                     // Each item is exported straight to its numbered file path, one await at a
@@ -324,9 +325,9 @@ namespace Galleto.Forms
                 backupXml.Append("<src>");
                 // The source recorded for the server copy is the remote address exactly as
                 // originally written. The local copy records LocalSrc instead.
-                backupXml.Append(connection.RemoteSrc.OriginalString);
+                backupXml.Append(SecurityElement.Escape(connection.RemoteSrc.OriginalString));
                 backupXml.Append("</src><dst>");
-                backupXml.Append(safeDstFolderName);
+                backupXml.Append(SecurityElement.Escape(safeDstFolderName));
                 backupXml.Append("</dst>");
 
                 var counter = 1;
@@ -340,9 +341,9 @@ namespace Galleto.Forms
                     backupXml.Append("<item><name>");
                     backupXml.Append(counter);
                     backupXml.Append("</name><uid>");
-                    backupXml.Append(uidOfRemoteItem);   
+                    backupXml.Append(SecurityElement.Escape(uidOfRemoteItem));   
                     backupXml.Append("</uid><filename>");
-                    backupXml.Append(remoteItem.Filename);
+                    backupXml.Append(SecurityElement.Escape(remoteItem.Filename));
                     backupXml.Append("</filename></item>");
 
                     // The content is saved exactly as received from the server, under the same

@@ -25,7 +25,7 @@ namespace Galleto.Forms
                 this.ControlBox = false;
                 WindowState = FormWindowState.Maximized;
                 this.BringToFront();
-                ThreadHelper.RunMethodInBackgroundWorker(() => GetLog());
+                GetLog();
                 tmrLog.Start();
             }
             catch (Exception ex)
@@ -63,14 +63,10 @@ namespace Galleto.Forms
             if (this.lastLogContent.Length != logs.Length)
             {
                 this.lastLogContent = logs;
-                // read on the worker thread, shown on the window's thread
-                Invoke(new MethodInvoker(() =>
-                {
-                    this.txtLog.Text = logs;
+                this.txtLog.Text = logs;
 
-                    txtLog.SelectionStart = txtLog.Text.Length;
-                    txtLog.ScrollToCaret();
-                }));
+                txtLog.SelectionStart = txtLog.Text.Length;
+                txtLog.ScrollToCaret();
             }
         }
 
@@ -105,7 +101,7 @@ namespace Galleto.Forms
         {
             try
             {
-                ThreadHelper.RunMethodInBackgroundWorker(() => GetLog());
+                GetLog();
             }
             catch (Exception ex)
             {
@@ -163,7 +159,7 @@ namespace Galleto.Forms
                     LoggingHelper.ClearSyncLog();
                 else
                     LoggingHelper.ClearErrorLog();
-                ThreadHelper.RunMethodInBackgroundWorker(() => GetLog());
+                GetLog();
                 cmClearLog.Enabled = true;
             }
             catch (Exception ex)

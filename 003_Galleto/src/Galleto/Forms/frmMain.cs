@@ -175,7 +175,15 @@ namespace Galleto.Forms
                     var message = string.Format(LanguageHelper.GetText("NewVersionAvaliableMessage"), string.Format("V{0}.{1}", release.Version, release.Revision));
                     if (UIHelper.ShowDialogMessageBox(message, MessageType.Information, MessageBoxMode.YesNo).FormDialogResult == DialogResult.Yes)
                     {
-                        System.Diagnostics.Process.Start(GlobalVariable.WebSiteDownloadPageUrl);
+                        // the browser's own failure, not the update check's
+                        try
+                        {
+                            System.Diagnostics.Process.Start(GlobalVariable.WebSiteDownloadPageUrl);
+                        }
+                        catch (Exception startError)
+                        {
+                            startError.ShowExceptionMessage();
+                        }
                     }
                 }
                 else if (userAsked)

@@ -5,6 +5,7 @@
  * open.
  */
 using Galleto.Helpers;
+using Galleto.Types.CustomTypes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -123,7 +124,7 @@ namespace Galleto.Forms
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex, (EventLog)null, (string)null);
+                ExceptionHelper.ShowExceptionMessage(ex, null, null);
             }
         }
 
@@ -133,13 +134,13 @@ namespace Galleto.Forms
             int linkX = 160;
             int rowY = 60;
             // Providers whose HelpLink is null, empty or whitespace are left out and get no row.
-            List<Helper.Provider> providersWithHelp = Helper.Providers()
+            List<Provider> providersWithHelp = DavProviderHelper.ListProviders
                 .Where(provider => !string.IsNullOrWhiteSpace(provider.HelpLink))
                 .ToList();
             // Each row puts the name at x=60 and the link at x=160 on the same y. The y value
             // starts at 60 and grows by 20, so the third row sits at y=100, measured inside the
             // picture box the controls are added to.
-            foreach (Helper.Provider provider in providersWithHelp)
+            foreach (Provider provider in providersWithHelp)
             {
                 Label label = new Label();
                 label.Text = provider.ProviderName;
@@ -167,7 +168,7 @@ namespace Galleto.Forms
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex, (EventLog)null, (string)null);
+                ExceptionHelper.ShowExceptionMessage(ex, null, null);
             }
         }
 

@@ -17,18 +17,21 @@ namespace Galleto.Forms.PopupForms
             // 
             // lblMessage
             // 
+            this.lblMessage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.lblMessage.Location = new System.Drawing.Point(12, 12);
             this.lblMessage.Name = "lblMessage";
             this.lblMessage.Size = new System.Drawing.Size(396, 110);
             // 
             // txtInput
             // 
+            this.txtInput.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.txtInput.Location = new System.Drawing.Point(12, 128);
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(396, 20);
             // 
             // btnOk
             // 
+            this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(252, 160);
             this.btnOk.Name = "btnOk";
@@ -36,6 +39,7 @@ namespace Galleto.Forms.PopupForms
             // 
             // btnNo
             // 
+            this.btnNo.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnNo.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnNo.Location = new System.Drawing.Point(333, 160);
             this.btnNo.Name = "btnNo";

@@ -19,6 +19,8 @@ namespace Galleto.Forms.PopupForms
             this.title = title;
             this.mode = mode;
             lblMessage.Text = message;
+            // the box grows to show every line of its message
+            Height += System.Math.Max(0, lblMessage.GetPreferredSize(new System.Drawing.Size(lblMessage.Width, 0)).Height - lblMessage.Height);
             txtInput.Visible = mode == MessageBoxMode.Input;
             btnNo.Visible = mode != MessageBoxMode.Information;
 
