@@ -130,6 +130,8 @@ namespace Galleto.Tests
             var settings = SettingsHelper.Settings;
             try
             {
+                // lang/ beside galleto.exe, where the program looks: the test host runs from elsewhere
+                typeof(LanguageHelper).GetField("languageFilePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang"));
                 settings.Lang = EnumLanguage.German;
                 new SettingsModuleOperations().Update(settings);
                 SettingsHelper.ClearSettings();
