@@ -128,14 +128,18 @@ namespace Galleto.Tests
         {
             CheckDatabase();
             var settings = SettingsHelper.Settings;
+            void SaveLanguage(EnumLanguage language)
+            {
+                settings.Lang = language;
+                new SettingsModuleOperations().Update(settings);
+                SettingsHelper.ClearSettings();
+                LanguageHelper.ClearLoadedLanguage();
+            }
             try
             {
                 // lang/ beside galleto.exe, where the program looks: the test host runs from elsewhere
                 typeof(LanguageHelper).GetField("languageFilePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang"));
-                settings.Lang = EnumLanguage.German;
-                new SettingsModuleOperations().Update(settings);
-                SettingsHelper.ClearSettings();
-                LanguageHelper.ClearLoadedLanguage();
+                SaveLanguage(EnumLanguage.German);
                 using (var mainForm = new frmMain())
                 {
                     mainForm.TranslateControlNames();
@@ -144,10 +148,7 @@ namespace Galleto.Tests
             }
             finally
             {
-                settings.Lang = EnumLanguage.English;
-                new SettingsModuleOperations().Update(settings);
-                SettingsHelper.ClearSettings();
-                LanguageHelper.ClearLoadedLanguage();
+                SaveLanguage(EnumLanguage.English);
             }
         }
 
