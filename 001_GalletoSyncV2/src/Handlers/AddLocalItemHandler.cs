@@ -98,7 +98,7 @@ namespace Galleto.SyncV2.Handlers
                     }
                     else
                     {
-                        itemContent = itemContent.Replace(string.Format("PHOTO;{0}", oldPhotoInfo), string.Format("PHOTO;TYPE=JPEG;ENCODING=b:{0}", oldPhotoInfo));
+                        itemContent = itemContent.Replace(string.Format("PHOTO;{0}", oldPhotoInfo), string.Format("PHOTO;TYPE=JPEG;ENCODING=b;{0}", oldPhotoInfo));
                     }
                 }
             }
