@@ -94,6 +94,16 @@ namespace Galleto.SyncV2.Handlers
         {
             string moduleId = null;
 
+            if (activeOutlookTask != null)
+            {
+                activeOutlookTask.Wait();
+            }
+
+            if (activeServerTask != null)
+            {
+                activeServerTask.Wait();
+            }
+
             syncItem.SyncAction = SyncActionHelper.GetItemSyncAction(syncItem);
 
             SyncLogger.Instance.Log(string.Format("> Next item > UID: {0} Filename: {1} (DBItem: {2}, LocalItem:{3}, RemoteItem:{4}, SyncAction:{5})", syncItem.Uid, syncItem.Filename, ((syncItem.DBItem == null) ? "\"does not exist\"" : "\"exits\""), ((syncItem.LocalItem == null) ? "\"does not exist\"" : "\"exits\""), ((syncItem.RemoteItem == null) ? "\"does not exist\"" : "\"exits\""), syncItem.SyncAction.ToString()));
