@@ -205,6 +205,7 @@ namespace Galleto.Outlook.Client.Clients
                     }
 
                 dynamic localItem = GetItem(localFolder, uid);
+                if (localItem == null) throw new Exception("Outlook item can not be found: " + uid);
                 localItem.SaveAs(path, format);
 
                 ReleaseComItem(localItem);
@@ -234,6 +235,7 @@ namespace Galleto.Outlook.Client.Clients
                 RDOFolder localFolder = GetFolder(folderType, outlookFolder);
 
                 dynamic localItem = GetItem(localFolder, oldUid);
+                if (localItem == null) throw new Exception("Outlook item can not be found: " + oldUid);
 
                 localItem.ReceivedByName = newUid;
                 localItem.Save();
@@ -475,7 +477,7 @@ namespace Galleto.Outlook.Client.Clients
                 {
                 outlookItem.Title = localItem.Subject;
                 }
-            else if (localItem.GetType().GetProperty("FullName") != null && localItem.FullName != null && localItem.FullName != "")
+            else if (localItem is RDOContactItem && localItem.FullName != null && localItem.FullName != "")
                 {
                 outlookItem.Title = localItem.FullName;
                 }
