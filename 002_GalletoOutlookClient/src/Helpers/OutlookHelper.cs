@@ -40,6 +40,7 @@ namespace Galleto.Outlook.Client.Helpers
             if(localMachine != null)
             {
                 outlookKey = localMachine.OpenSubKey(outlookRegistryPath);
+                localMachine.Dispose();
             }
 
             if(outlookKey == null)
@@ -48,6 +49,7 @@ namespace Galleto.Outlook.Client.Helpers
                 if (localMachine != null)
                 {
                     outlookKey = localMachine.OpenSubKey(outlookRegistryPath);
+                    localMachine.Dispose();
                 }
             }
 
@@ -55,11 +57,14 @@ namespace Galleto.Outlook.Client.Helpers
         }
         public static string GetOutlookBitness()
         {
-            var outlookKey = GetOutlookBitnessRegistryKey(Registry.ClassesRoot.OpenSubKey(@"Outlook.Application\CurVer").GetValue(null).ToString());
+            var outlookCurVer = Registry.ClassesRoot.OpenSubKey(@"Outlook.Application\CurVer");
+            var outlookKey = GetOutlookBitnessRegistryKey(outlookCurVer.GetValue(null).ToString());
+            outlookCurVer.Dispose();
 
             if (outlookKey != null)
             {
                 var outlookBitnessRegistryValue = outlookKey.GetValue("Bitness");
+                outlookKey.Dispose();
                 return (outlookBitnessRegistryValue == null) ? "x86" : outlookBitnessRegistryValue.ToString().ToLower();
             }
             else
@@ -99,8 +104,10 @@ namespace Galleto.Outlook.Client.Helpers
 
             if (process.ExitCode != 0)
             {
-                throw new Exception(string.Format("Exit Code: {0}, Win32 Message: {1}, Error Message: {2}, Output: {3}",
-                    process.ExitCode, new Win32Exception(process.ExitCode).Message, process.StandardError.ReadToEnd(), process.StandardOutput.ReadToEnd()));
+                string message = string.Format("Exit Code: {0}, Win32 Message: {1}, Error Message: {2}, Output: {3}",
+                    process.ExitCode, new Win32Exception(process.ExitCode).Message, process.StandardError.ReadToEnd(), process.StandardOutput.ReadToEnd());
+                process.Close();
+                throw new Exception(message);
             }
 
             process.Close();
