@@ -311,9 +311,9 @@ namespace Galleto.Forms.PopupForms
                             // shown.
                             if (filename != null)
                             {
-                                // Percent-encodes the suggested name, for example "my event.ics"
-                                // becomes "my%20event.ics".
-                                this.saveFileDialog.FileName = Uri.EscapeDataString(filename.ToString());
+                                // Suggests the item's filename unescaped, for example "my%20event.ics"
+                                // becomes "my event.ics".
+                                this.saveFileDialog.FileName = Uri.UnescapeDataString(filename.ToString());
                                 this.saveFileDialog.ShowDialog();
                             }
                             break;
