@@ -655,7 +655,7 @@ namespace Galleto.Forms
 
                     string remoteFolder = Helper.EscapeRemoteFolder(dgFolder["remoteFolder", f].Value.ToString());
 
-                    if (Database.dataCount("[folder_list]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type=" + item.FolderType) > 0)
+                    if (Database.dataCount("[folder_list]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type IN (1,2)") > 0)
                     {
                         dgFolder.Rows[f].DefaultCellStyle.SelectionForeColor = Color.Gainsboro;
                         dgFolder.Rows[f].DefaultCellStyle.SelectionBackColor = Color.DarkGray;
@@ -664,7 +664,7 @@ namespace Galleto.Forms
                         dgFolder.Rows[f].Cells["exists"].Value = LanguageHelper.GetText("Yes");
                         dgFolder.Rows[f].ReadOnly = true;
 
-                        IDataReader localData = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type IN (1,2)");
+                        using (IDataReader localData = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type IN (1,2)"))
                         if (localData.Read())
                         {
                             DataGridViewComboBoxCell cmbLocalFolds;
@@ -710,7 +710,7 @@ namespace Galleto.Forms
                         dgFolder.Rows[f].Cells["exists"].Value = LanguageHelper.GetText("Yes");
                         dgFolder.Rows[f].ReadOnly = true;
 
-                        IDataReader localData = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type=3");
+                        using (IDataReader localData = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteFolder.Replace("'", "''") + "' AND folder_type=3"))
                         if (localData.Read())
                         {
                             DataGridViewComboBoxCell cmbLocalFolds;
@@ -823,11 +823,11 @@ namespace Galleto.Forms
             {
                 if (Helper.CheckRemoteFolderConnectivity(username, password, calDavUrl))
                 {
-                    MessageBox.Show("CalDAV: " + LanguageHelper.GetText("ConnectionSuccessful"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    Invoke((MethodInvoker)(() => MessageBox.Show(this, "CalDAV: " + LanguageHelper.GetText("ConnectionSuccessful"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information)));
                 }
                 else
                 {
-                    MessageBox.Show("CalDAV: " + LanguageHelper.GetText("ConnectionFailed"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)(() => MessageBox.Show(this, "CalDAV: " + LanguageHelper.GetText("ConnectionFailed"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     return false;
                 }
             }
@@ -836,11 +836,11 @@ namespace Galleto.Forms
             {
                 if (Helper.CheckRemoteFolderConnectivity(username, password, cardDavUrl))
                 {
-                    MessageBox.Show("CardDAV: " + LanguageHelper.GetText("ConnectionSuccessful"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    Invoke((MethodInvoker)(() => MessageBox.Show(this, "CardDAV: " + LanguageHelper.GetText("ConnectionSuccessful"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information)));
                 }
                 else
                 {
-                    MessageBox.Show("CardDAV: " + LanguageHelper.GetText("ConnectionFailed"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)(() => MessageBox.Show(this, "CardDAV: " + LanguageHelper.GetText("ConnectionFailed"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     return false;
                 }
             }
@@ -961,19 +961,20 @@ namespace Galleto.Forms
                         List<Helper.DavFolder> CalDavFolders = null;
                         List<Helper.DavFolder> CardDavFolders = null;
 
+                        string calDavUrl = txtCalDavBaseUrl.Text, cardDavUrl = txtCardDavBaseUrl.Text, username = txtUsername.Text, password = txtPassword.Text;
                         BackgroundWorker bw = new BackgroundWorker();
                         bw.DoWork += (sender1, args) =>
                         {
                             //CalDav
-                            if (!string.IsNullOrWhiteSpace(txtCalDavBaseUrl.Text))
+                            if (!string.IsNullOrWhiteSpace(calDavUrl))
                             {
-                                CalDavFolders = Helper.RemoteFolders(txtUsername.Text, txtPassword.Text, txtCalDavBaseUrl.Text, 1);
+                                CalDavFolders = Helper.RemoteFolders(username, password, calDavUrl, 1);
                             }
 
                             //CardDav
-                            if (!string.IsNullOrWhiteSpace(txtCardDavBaseUrl.Text))
+                            if (!string.IsNullOrWhiteSpace(cardDavUrl))
                             {
-                                CardDavFolders = Helper.RemoteFolders(txtUsername.Text, txtPassword.Text, txtCardDavBaseUrl.Text, 3);
+                                CardDavFolders = Helper.RemoteFolders(username, password, cardDavUrl, 3);
                             }
                         };
 
@@ -990,6 +991,8 @@ namespace Galleto.Forms
                         bw.RunWorkerAsync();
                     }
                 }
+
+                StepPointer();
             }
             catch (Exception ex)
             {
@@ -1037,7 +1040,8 @@ namespace Galleto.Forms
                 }
                 else
                 {
-                    ThreadHelper.RunMethodInBackgroundWorker(() => { TestConnection(txtCalDavBaseUrl.Text, txtCardDavBaseUrl.Text, txtUsername.Text, txtPassword.Text); }, pbLoading);
+                    string calDavUrl = txtCalDavBaseUrl.Text, cardDavUrl = txtCardDavBaseUrl.Text, username = txtUsername.Text, password = txtPassword.Text;
+                    ThreadHelper.RunMethodInBackgroundWorker(() => { TestConnection(calDavUrl, cardDavUrl, username, password); }, pbLoading);
                 }
             }
             catch (Exception ex)
