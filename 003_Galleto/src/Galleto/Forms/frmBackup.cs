@@ -222,6 +222,8 @@ namespace Galleto.Forms
 				}));
         dataReader.Read();
         NetworkCredential networkCredential = new NetworkCredential(dataReader["username"].ToString(), Crypto.Decrypt(dataReader["password"].ToString(), GlobalVariable.CryptoPaswd));
+        string remoteSrc = dataReader["remote_src"].ToString();
+        dataReader.Close();
         string xml = null;
         string method = null;
         if (type != 3)
@@ -235,7 +237,7 @@ namespace Galleto.Forms
           xml = "<?xml version=\"1.0\" encoding=\"utf-8\" ?><D:propfind xmlns:D=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:carddav\"><D:prop><D:getetag/><D:getlastmodified/><C:address-data/></D:prop></D:propfind>";
         }
         IHttpConnectionProvider httpConnectionProvider = new HttpConnectionProvider();
-        string xmlString = httpConnectionProvider.GetHttpResponse(dataReader["remote_src"].ToString() + "/", networkCredential.UserName, networkCredential.Password, SettingsHelper.Settings.ProxyAddress, SettingsHelper.Settings.ProxyPort, SettingsHelper.Settings.ProxyUsername, SettingsHelper.Settings.ProxyPassword, GlobalVariable.UserAgent, method, null, xml, new List<string>
+        string xmlString = httpConnectionProvider.GetHttpResponse(remoteSrc + "/", networkCredential.UserName, networkCredential.Password, SettingsHelper.Settings.ProxyAddress, SettingsHelper.Settings.ProxyPort, SettingsHelper.Settings.ProxyUsername, SettingsHelper.Settings.ProxyPassword, GlobalVariable.UserAgent, method, null, xml, new List<string>
 				{
 					"Depth:1"
 				});
@@ -244,7 +246,7 @@ namespace Galleto.Forms
 				{
 					this.backupFile,
 					"<src>",
-					dataReader["remote_src"].ToString(),
+					remoteSrc,
 					"</src><dst>",
 					text,
 					"</dst>"
