@@ -23,6 +23,8 @@ namespace Galleto.Forms
         string calendarBaseUrl;
         string addressbookBaseUrl;
         Boolean formDisposing = false;
+        string connUsername;
+        string connPassword;
         public frmBasicConfiguration()
         {
             InitializeComponent();
@@ -66,7 +68,7 @@ namespace Galleto.Forms
         {
             foreach (string path in calendarPaths)
             {
-                if (Helper.CheckRemoteFolderConnectivity(txtUsername.Text, txtPassword.Text, url + path))
+                if (Helper.CheckRemoteFolderConnectivity(connUsername, connPassword, url + path))
                 {
                     return url + path;
                 }
@@ -78,7 +80,7 @@ namespace Galleto.Forms
         {
             foreach (string path in addressbookPaths)
             {
-                if (Helper.CheckRemoteFolderConnectivity(txtUsername.Text, txtPassword.Text, url + path))
+                if (Helper.CheckRemoteFolderConnectivity(connUsername, connPassword, url + path))
                 {
                     return url + path;
                 }
@@ -173,7 +175,7 @@ namespace Galleto.Forms
                         dgFolder.Rows[n].DefaultCellStyle.BackColor = Color.DarkGray;
                         dgFolder.Rows[n].Cells["exists"].Value = LanguageHelper.GetText("Yes");
                         dgFolder.Rows[n].ReadOnly = true;
-                        IDataReader reader = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteSrc.Replace("'", "''") + "' AND folder_type IN (1,2)");
+                        IDataReader reader = Database.getData("[folder_list]", "[local_src],[transfer_type]", "WHERE [remote_src]='" + remoteSrc.Replace("'", "''") + "' AND folder_type=" + folder.FolderType);
                         if (reader.Read())
                         {
                             DataGridViewComboBoxCell comboBoxCellLocalSrc = (dgFolder["localFolder", n] as DataGridViewComboBoxCell);
@@ -342,12 +344,14 @@ namespace Galleto.Forms
                     btnPrevious.Visible = true;
                     // initialize url combination 
                     string url = txtServer.Text;
-                    string port = txtPort.Text == "80" || txtPort.Text == "443" ? "" : ":" + txtPort.Text;
+                    string port = (!chkUseSSL.Checked && txtPort.Text == "80") || (chkUseSSL.Checked && txtPort.Text == "443") ? "" : ":" + txtPort.Text;
                     url += port;
                     url = chkUseSSL.Checked ? "https://" + url : "http://" + url;
                     lbl2nd.BackColor = System.Drawing.Color.OliveDrab;
                     List<Helper.DavFolder> calDavFolders = null;
                     List<Helper.DavFolder> cardDavFolders = null;
+                    connUsername = txtUsername.Text;
+                    connPassword = txtPassword.Text;
                     BackgroundWorker bgProcess = new BackgroundWorker();
                     pbLoading.Visible = true;
                     pbLoading.Dock = DockStyle.Fill;
@@ -357,11 +361,11 @@ namespace Galleto.Forms
                         addressbookBaseUrl = detectedAddressbookPath(url);
                         if (calendarBaseUrl != null)
                         {
-                            calDavFolders = Helper.RemoteFolders(txtUsername.Text, txtPassword.Text, calendarBaseUrl, 1);
+                            calDavFolders = Helper.RemoteFolders(connUsername, connPassword, calendarBaseUrl, 1);
                         }
                         if (addressbookBaseUrl != null)
                         {
-                            cardDavFolders = Helper.RemoteFolders(txtUsername.Text, txtPassword.Text, addressbookBaseUrl, 3);
+                            cardDavFolders = Helper.RemoteFolders(connUsername, connPassword, addressbookBaseUrl, 3);
                         }
                     };
                     bgProcess.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
@@ -372,7 +376,7 @@ namespace Galleto.Forms
                             // switch back to normal view
                             Previous();
                         }
-                        if (calendarBaseUrl == null && addressbookBaseUrl == null)
+                        else if (calendarBaseUrl == null && addressbookBaseUrl == null)
                         {
                                 if (!formDisposing){
                                     MessageBox.Show(LanguageHelper.GetText("CouldNotRetrieveDirectories"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -509,6 +513,10 @@ namespace Galleto.Forms
         {
             try
             {
+                if (e.RowIndex < 0)
+                {
+                    return;
+                }
                 // if Exitst == No
                 if (dgFolder.Rows[e.RowIndex].Cells["exists"].Value.ToString() == LanguageHelper.GetText("No"))
                 {
