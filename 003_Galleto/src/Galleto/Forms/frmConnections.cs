@@ -306,16 +306,16 @@ namespace Galleto.Forms
                             {
                                 // Modal dialog, so the handler waits here until the history window
                                 // is closed.
-                                frmSyncHistory frmHistory = new frmSyncHistory(entity.LocalSrc);
-                                frmHistory.ShowDialog();
+                                using (frmSyncHistory frmHistory = new frmSyncHistory(entity.LocalSrc))
+                                    frmHistory.ShowDialog();
                             }
                             break;
                         case "Edit":
                             {
                                 // Passes this form along with the link being edited, and blocks
                                 // until the edit dialog is closed.
-                                frmEditConnection editDialog = new frmEditConnection(this, entity);
-                                editDialog.ShowDialog();
+                                using (frmEditConnection editDialog = new frmEditConnection(this, entity))
+                                    editDialog.ShowDialog();
                             }
                             break;
                         case "Delete":
