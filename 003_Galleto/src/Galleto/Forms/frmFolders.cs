@@ -153,6 +153,7 @@ namespace Galleto.Forms
                 httpMethod,
                 null,
                 body, new List<string> { "Depth:1" });
+            reader.Close();
 
             Dictionary<string, string> remoteItems = Helper.RemoteItemPropertyListFromXml(httpResult, GlobalVariable.FolderType);
 
@@ -176,9 +177,9 @@ namespace Galleto.Forms
                 }
                 System.Threading.Thread.Sleep(1000);
                 pbar.Visible = false;
+                cmRight.Enabled = true;
             });
             Invoke(actions);
-            cmRight.Enabled = true;
         }
 
         private static string GetPathInFolder(string folder, string name)
@@ -263,6 +264,7 @@ namespace Galleto.Forms
                         // Delete folder
                         IDataReader dbFolderReader = Database.getData("[folder_list]", "[local_src],[remote_src]", "WHERE [id]=" + GlobalVariable.FolderID);
                         dbFolderReader.Read();
+                        dbFolderReader.Close();
 
                         Database.deleteData("[folder_list]", "WHERE [id]=" + GlobalVariable.FolderID);
                         Database.deleteData("[transfer_log]", "WHERE [folder_list_id]=" + GlobalVariable.FolderID);
