@@ -13,6 +13,7 @@ namespace Galleto.Forms
         public frmLog()
         {
             InitializeComponent();
+            this.KeyPreview = true;
         }
 
         protected override void OnLoad(EventArgs e)
