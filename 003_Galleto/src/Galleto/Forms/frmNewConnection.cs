@@ -664,6 +664,7 @@ namespace Galleto.Forms
                             frmServerItemsNew serverItemsForm = new frmServerItemsNew(folderType.Value, url, username, password);
                             
                             serverItemsForm.ShowDialog();
+                            serverItemsForm.Dispose();
                         }
                         break;
                     case "OutlookItems":
@@ -671,6 +672,7 @@ namespace Galleto.Forms
                         {
                             frmOutlookItemsNew tasksform = new frmOutlookItemsNew(folderType.Value, folderList.LocalSrc);
                             tasksform.ShowDialog();
+                            tasksform.Dispose();
                         }
 
                         break;
@@ -688,6 +690,7 @@ namespace Galleto.Forms
                         }
 
                         updateFolderListInformationForm.ShowDialog();
+                        updateFolderListInformationForm.Dispose();
                         break;
                     default:
                         break;
