@@ -113,7 +113,7 @@ namespace Galleto.Forms
 					MessageBox.Show(LanguageHelper.GetText("BlankUsernameError"), LanguageHelper.GetText("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				} else if (txtPassword.Text == "") {
 					MessageBox.Show(LanguageHelper.GetText("BlankPasswordError"), LanguageHelper.GetText("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				} else if (Database.dataCount("[folder_list]", "WHERE ([local_src]='" + cbOutlookFolder.Text.Replace("'", "''") + "' OR [remote_src]='" + txtDavFolderUrl.Text.Replace("'", "''") + "') AND folder_type=" + GlobalVariable.FolderType) > 0) {
+				} else if (Database.dataCount("[folder_list]", "WHERE ([local_src]='" + cbOutlookFolder.Text.Replace("'", "''") + "' OR [remote_src]='" + (txtDavFolderUrl.Text.EndsWith("/") ? txtDavFolderUrl.Text.Remove(txtDavFolderUrl.Text.Length - 1) : txtDavFolderUrl.Text).Replace("'", "''") + "') AND folder_type=" + GlobalVariable.FolderType) > 0) {
 					MessageBox.Show(LanguageHelper.GetText("RecordAlreadyExistsError"), LanguageHelper.GetText("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				} else {
 					char lastChar = txtDavFolderUrl.Text[txtDavFolderUrl.Text.Length - 1];
@@ -147,7 +147,8 @@ namespace Galleto.Forms
 		private void btnTestConnection_Click(object sender, EventArgs e)
 		{
 			try {
-				ThreadHelper.RunMethodInBackgroundWorker(new Action(()=> TestConnection(txtDavFolderUrl.Text, txtUsername.Text, txtPassword.Text)), pbLoading);
+				string davUrl = txtDavFolderUrl.Text, username = txtUsername.Text, password = txtPassword.Text;
+				ThreadHelper.RunMethodInBackgroundWorker(new Action(()=> TestConnection(davUrl, username, password)), pbLoading);
 			} catch (Exception ex) {
 				ExceptionHelper.ShowExceptionMessage(ex, null, null);
 			}
