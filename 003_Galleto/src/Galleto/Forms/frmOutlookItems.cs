@@ -162,7 +162,7 @@ namespace Galleto.Forms
                     {
                         //Initial preselection
                         string syncValue = "";
-                        if (cit.ReceivedByName != null)
+                        if (cit.ReceivedByName != null && cit.ReceivedByName != "")
                         {
                             syncValue = "#";
                         }
@@ -197,6 +197,10 @@ namespace Galleto.Forms
                                     title = cit.FullName;
                                 }
                             }
+                        }
+                        else if (cit.FullName != null && cit.FullName != "")
+                        {
+                            title = cit.FullName;
                         }
 
                         //Determining the transfer log
