@@ -309,9 +309,13 @@ namespace Galleto.Forms
             try
             {
                 // ReSharper disable PossibleNullReferenceException
-                if (e.KeyCode == Keys.Delete)
+                if (e.KeyCode == Keys.Delete && MessageBox.Show(LanguageHelper.GetText("ConfirmDeleteMessage"), LanguageHelper.GetText("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     this.resource.Delete(Uri.UnescapeDataString(this.dgItemsRow.Cells["remoteAddress"].Value.ToString()));
+                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                    {
+                        throw new Exception("Delete: Server side error.");
+                    }
                     Database.deleteData("[transfer_log]", "WHERE [uid]='" + this.dgItemsRow.Cells["uid"].Value.ToString().Replace("'", "''") + "' AND [folder_list_id]=" + GlobalVariable.FolderID);
                     this.dgItems.Rows.Remove(this.dgItemsRow);
                 }
@@ -353,11 +357,11 @@ namespace Galleto.Forms
                 if (result == DialogResult.Yes)
                 {
                     this.resource.Delete(Uri.UnescapeDataString(this.dgItemsRow.Cells["remoteAddress"].Value.ToString()));
-                    Database.deleteData("[transfer_log]", "WHERE [uid]='" + this.dgItemsRow.Cells["uid"].Value.ToString().Replace("'", "''") + "' AND [folder_list_id]=" + GlobalVariable.FolderID);
                     if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
                     {
                         throw new Exception("Delete: Server side error.");
                     }
+                    Database.deleteData("[transfer_log]", "WHERE [uid]='" + this.dgItemsRow.Cells["uid"].Value.ToString().Replace("'", "''") + "' AND [folder_list_id]=" + GlobalVariable.FolderID);
                     this.dgItems.Rows.Remove(this.dgItemsRow);
                 }
             }
