@@ -616,6 +616,7 @@ namespace Galleto.Forms
             catch (Exception ex)
             {
                 ExceptionHelper.ShowExceptionMessage(ex);
+                Enabled = true;
             }
         }
 
@@ -643,6 +644,7 @@ namespace Galleto.Forms
             catch (Exception ex)
             {
                 ExceptionHelper.ShowExceptionMessage(ex);
+                btnClearDbLog.Enabled = true;
             }
         }
 
