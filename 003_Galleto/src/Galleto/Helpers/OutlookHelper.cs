@@ -43,12 +43,14 @@ namespace Galleto.Helpers
             }
 
             registryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-            if (registryKey != null) currentRegistryKey = registryKey.OpenSubKey(registryValue);
+            try { if (registryKey != null) currentRegistryKey = registryKey.OpenSubKey(registryValue); }
+            finally { if (registryKey != null) registryKey.Close(); }
 
             if (currentRegistryKey == null)
             {
                 registryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
-                if (registryKey != null) currentRegistryKey = registryKey.OpenSubKey(registryValue);
+                try { if (registryKey != null) currentRegistryKey = registryKey.OpenSubKey(registryValue); }
+                finally { if (registryKey != null) registryKey.Close(); }
             }
 
             return currentRegistryKey;
@@ -61,12 +63,16 @@ namespace Galleto.Helpers
         public static String GetOutlookBitness()
         {
             var outlookCurVer = Registry.ClassesRoot.OpenSubKey(@"Outlook.Application\CurVer");
-            string outlookVersion = outlookCurVer.GetValue(null).ToString();
+            string outlookVersion;
+            try { outlookVersion = outlookCurVer.GetValue(null).ToString(); }
+            finally { if (outlookCurVer != null) outlookCurVer.Close(); }
 
             var outlookRegistryKey = GetOutlookBitnessRegistryKey(outlookVersion);
             if (outlookRegistryKey != null)
             {
-                object outlookBitness = outlookRegistryKey.GetValue("Bitness");
+                object outlookBitness;
+                try { outlookBitness = outlookRegistryKey.GetValue("Bitness"); }
+                finally { outlookRegistryKey.Close(); }
                 if (outlookBitness != null) return outlookBitness.ToString().ToLower();
 
                 return "x86";
