@@ -18,10 +18,10 @@ namespace Galleto.Helpers
         public static object Get32BitRegistryKeyValue(RegistryHive registryHive, string key, string name)
         {
             RegistryKey registryKey = null;
-            RegistryKey baseKey = RegistryKey.OpenBaseKey(registryHive, RegistryView.Registry32);
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(registryHive, RegistryView.Registry32))
             if (baseKey != null)
             {
-                registryKey = baseKey.OpenSubKey(key);
+                using (registryKey = baseKey.OpenSubKey(key))
                 if(registryKey != null)
                 {
                     return registryKey.GetValue(name);
@@ -44,10 +44,10 @@ namespace Galleto.Helpers
         public static object Get64BitRegistryKeyValue(RegistryHive registryHive, string key, string name)
         {
             RegistryKey registryKey = null;
-            RegistryKey baseKey = RegistryKey.OpenBaseKey(registryHive, RegistryView.Registry64);
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(registryHive, RegistryView.Registry64))
             if (baseKey != null)
             {
-                registryKey = baseKey.OpenSubKey(key);
+                using (registryKey = baseKey.OpenSubKey(key))
                 if (registryKey != null)
                 {
                     return registryKey.GetValue(name);
