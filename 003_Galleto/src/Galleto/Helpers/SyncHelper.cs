@@ -16,7 +16,7 @@ namespace Galleto.Helpers
     {
         #region fields
         private static FolderListModuleOperations opFolder = new FolderListModuleOperations();
-        private static Mutex syncMutex = new Mutex();
+        private static SemaphoreSlim syncLock = new SemaphoreSlim(1, 1);
         #endregion
 
         #region methods
@@ -45,7 +45,7 @@ namespace Galleto.Helpers
         /// <param name="folder">Whether to synchronize whole or one folder</param>
         private static async Task Run(FolderListEntity folder)
         {
-            if (syncMutex.WaitOne(0, false))
+            if (syncLock.Wait(0))
             {
                 try
                 {
@@ -71,7 +71,7 @@ namespace Galleto.Helpers
 
                     SyncLogger.Instance.Log("----------------SYNC ENDED----------------", LogLevel.Information);
 
-                    syncMutex.ReleaseMutex();
+                    syncLock.Release();
 
                     main.MainForm.SyncEnded();
 
@@ -79,7 +79,7 @@ namespace Galleto.Helpers
                 }
                 catch (Exception ex)
                 {
-                    syncMutex.ReleaseMutex();
+                    syncLock.Release();
                     main.MainForm.SyncEnded();
                     ActiveLogger.ActiveLogType = EnumLogType.App;
                     SyncLogger.Instance.LogException(ex);
