@@ -184,10 +184,11 @@ namespace Galleto.Helpers
                 title = LanguageHelper.GetText(title);
             }
 
-            frmDialogBox dialog = new frmDialogBox(message, type, mode, title);
-
-            result.FormDialogResult = dialog.ShowDialog();
-            result.InputValue = dialog.InputValue;
+            using (frmDialogBox dialog = new frmDialogBox(message, type, mode, title))
+            {
+                result.FormDialogResult = dialog.ShowDialog();
+                result.InputValue = dialog.InputValue;
+            }
 
             return result;
         }
