@@ -54,8 +54,8 @@ namespace Galleto
 #endregion
 
                 #region Begin transfer
-                System.Data.IDataReader dataSet1 = Database.getData("[folder_list]", "*", "WHERE [transfer_type] NOT IN (1,3)");
                 int itemCounter = 0;
+                using (System.Data.IDataReader dataSet1 = Database.getData("[folder_list]", "*", "WHERE [transfer_type] NOT IN (1,3)"))
                 while (dataSet1.Read())
                 {
                     #region try catch
@@ -254,12 +254,12 @@ namespace Galleto
                         if (dataSet1["transfer_type"].ToString() == "0")
                         {
 
-                            System.Data.IDataReader dataSetTransferLog = Database.getData("[transfer_log]", "[id],[uid],[filename],[error_state]", "WHERE [folder_list_id]=" + dataSet1["id"].ToString());
+                            using (System.Data.IDataReader dataSetTransferLog = Database.getData("[transfer_log]", "[id],[uid],[filename],[error_state]", "WHERE [folder_list_id]=" + dataSet1["id"].ToString()))
 
                             while (dataSetTransferLog.Read())
                             {
-                                string cp = System.Uri.UnescapeDataString(dataSet1["remote_src"].ToString() + "/" + dataSetTransferLog["filename"].ToString());
-                                bool found = Array.Exists(list_items, x => x.Address == cp);
+                                string cp = System.Uri.UnescapeDataString(dataSetTransferLog["filename"].ToString());
+                                bool found = Array.Exists(list_items, x => { string d = System.Web.HttpUtility.UrlDecode(x.Address); return d.Substring(d.LastIndexOf("/") + 1) == cp; });
                                 if (!found && dataSetTransferLog["error_state"].ToString() == "0")
                                 {
                                     log += "    -> Status: Delete" + Environment.NewLine;
@@ -307,7 +307,7 @@ namespace Galleto
                                 #region list
                                 string address = System.Web.HttpUtility.UrlDecode(list_items[i].Address);
                                 string item_uri_name = Uri.EscapeDataString(address.Substring(address.LastIndexOf("/") + 1, address.Length - address.LastIndexOf("/") - 1));
-                                address = address.Replace(address.Substring(address.LastIndexOf("/") + 1, address.Length - address.LastIndexOf("/") - 1), item_uri_name);
+                                address = address.Substring(0, address.LastIndexOf("/") + 1) + item_uri_name;
                                 string item_etag = null;
 #endregion
                                 #region etag
@@ -409,7 +409,8 @@ namespace Galleto
                                 }
                                 else
                                 {
-                                    System.Data.IDataReader dataSet2 = Database.getData("[transfer_log]", "[uid],[etag],[error_state]", "WHERE [folder_list_id]=" + dataSet1["id"].ToString() + " AND [filename]='" + item_uri_name.Replace("'", "''") + "'");
+                                    using (System.Data.IDataReader dataSet2 = Database.getData("[transfer_log]", "[uid],[etag],[error_state]", "WHERE [folder_list_id]=" + dataSet1["id"].ToString() + " AND [filename]='" + item_uri_name.Replace("'", "''") + "'"))
+                                    {
                                     dataSet2.Read();
                                     string log_uid = dataSet2["uid"].ToString();
                                     if (local_items.Find("ReceivedByName='" + log_uid.Replace("'", "''") + "'") == null && dataSet2["error_state"].ToString() == "0" && dataSet1["transfer_type"].ToString() != "0")
@@ -500,6 +501,7 @@ namespace Galleto
                                             log += "    -> Pass item" + Environment.NewLine;
                                             continue;
                                         }
+                                    }
                                     }
                                 }
                                 #endregion
