@@ -97,14 +97,14 @@ namespace Galleto
                         {
                             if (!resource.Exists(listenerRd["remote_src"].ToString()))
                             {
-                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                                 log = log + "-> Connect to server " + listenerRd["remote_src"].ToString() + " (FAIL)" + Environment.NewLine;
                                 continue;
                             }
                         }
                         catch (Exception e1)
                         {
-                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                             log = log + "-> Connect to server " + listenerRd["remote_src"].ToString() + " (FAIL)" + Environment.NewLine + e1.Message + Environment.NewLine;
                             continue;
                         }
@@ -115,7 +115,7 @@ namespace Galleto
                         {
                             if (!Helper.VerifyDate(resource.HttpWebResponse.Headers["Date"].ToString()))
                             {
-                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                                 log = log + "-> Verified local date (FAIL)" + Environment.NewLine;
                                 continue;
                             }
@@ -147,7 +147,7 @@ namespace Galleto
                             // Folder not found
                             if (selectedFolder == null)
                             {
-                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                                 throw new Exception("Folder not found in Outlook :" + listenerRd["local_src"].ToString());
                             }
 
@@ -156,7 +156,7 @@ namespace Galleto
                         catch (Exception e4)
                         {
 
-                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                             log = log + "-> Outlook Folder: " + listenerRd["local_src"].ToString() + " (FAIL)"
                                 + Environment.NewLine + e4.Message + Environment.NewLine;
 
@@ -176,7 +176,7 @@ namespace Galleto
                             // Folder not found
                             if (selectedFolder == null)
                             {
-                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                                 throw new Exception("Folder not found in Outlook :" + listenerRd["local_src"].ToString());
                             }
 
@@ -185,7 +185,7 @@ namespace Galleto
                         catch (Exception e4)
                         {
 
-                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                             log = log + "-> Outlook Folder: " + listenerRd["local_src"].ToString() + " (FAIL)"
                                 + Environment.NewLine + e4.Message + Environment.NewLine;
 
@@ -204,7 +204,7 @@ namespace Galleto
                             // Folder not found
                             if (selectedFolder == null)
                             {
-                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                                Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                                 throw new Exception("Folder not found in Outlook :" + listenerRd["local_src"].ToString());
                             }
 
@@ -213,7 +213,7 @@ namespace Galleto
                         catch (Exception e4)
                         {
 
-                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + activeFolderID);
+                            Database.updateData("[folder_list]", "[error_state]=1", "WHERE [id]=" + listenerRd["id"].ToString());
                             log = log + "-> Outlook Folder: " + listenerRd["local_src"].ToString() + " (FAIL)"
                                 + Environment.NewLine + e4.Message + Environment.NewLine;
 
@@ -252,7 +252,7 @@ namespace Galleto
                                 uri = uri.Substring(0, uri.Length - 1);
                             }
                             string uriSubString = uri.Substring(uri.LastIndexOf("/") + 1, uri.Length - uri.LastIndexOf("/") - 1);
-                            uri = uri.Replace(uriSubString, Uri.EscapeDataString(uriSubString));
+                            uri = uri.Substring(0, uri.LastIndexOf("/") + 1) + Uri.EscapeDataString(uriSubString);
 
                             remoteItemsList[i] = uri;
                         }
@@ -261,7 +261,7 @@ namespace Galleto
 
                         while (loggedRd.Read())
                         {
-                            if (items.Find("ReceivedByName='" + loggedRd["uid"] + "'") == null && loggedRd["error_state"].ToString() == "0")
+                            if (items.Find("ReceivedByName='" + loggedRd["uid"].ToString().Replace("'", "''") + "'") == null && loggedRd["error_state"].ToString() == "0")
                             {
                                 string davNewUrlSub = Uri.EscapeDataString(loggedRd["filename"].ToString());
                                 string davNewUrl = listenerRd["remote_src"].ToString() + "/" + davNewUrlSub;
@@ -304,10 +304,11 @@ namespace Galleto
                                 }
                             }
                         }
+                        loggedRd.Close();
                     }
 
                     int count = 0;
-                    foreach (dynamic item in items)
+                    foreach (dynamic item in items.Cast<object>().ToList())
                     {
                         count++;
                         // Sync Item Loop
@@ -337,7 +338,8 @@ namespace Galleto
                                 // Check Log Database If Exists
                                 if (Database.dataCount("[transfer_log]", "WHERE [uid]='" + uid.Replace("'", "''") + "' AND [folder_list_id]=" + listenerRd["id"].ToString() + " AND [error_state]=0") > 0)
                                 {
-                                    IDataReader loggedRd = Database.getData("[transfer_log]", "[uid],[last_modified],[error_state],[etag]", "WHERE [folder_list_id]=" + listenerRd["id"].ToString() + " AND [uid]='" + uid.Replace("'", "''") + "'");
+                                    using (IDataReader loggedRd = Database.getData("[transfer_log]", "[uid],[last_modified],[error_state],[etag]", "WHERE [folder_list_id]=" + listenerRd["id"].ToString() + " AND [uid]='" + uid.Replace("'", "''") + "'"))
+                                    {
 
                                     if (listenerRd["transfer_type"].ToString() != "1")
                                     {
@@ -382,6 +384,7 @@ namespace Galleto
                                             continue;
                                         }
                                     }
+                                    }
                                 }
                                 else
                                 {
@@ -404,7 +407,8 @@ namespace Galleto
                             }
                             else
                             {
-                                IDataReader loggedRd = Database.getData("[transfer_log]", "[uid],[last_modified],[error_state],[etag]", "WHERE [folder_list_id]=" + listenerRd["id"].ToString() + " AND [uid]='" + uid.Replace("'", "''") + "'");
+                                using (IDataReader loggedRd = Database.getData("[transfer_log]", "[uid],[last_modified],[error_state],[etag]", "WHERE [folder_list_id]=" + listenerRd["id"].ToString() + " AND [uid]='" + uid.Replace("'", "''") + "'"))
+                                {
 
                                 if (loggedRd.Read())
                                 {
@@ -472,6 +476,7 @@ namespace Galleto
                                         continue;
                                     }
                                 }
+                                }
                             }
                         }
                         catch (Exception e2)
@@ -495,6 +500,7 @@ namespace Galleto
                 }
                 }
 
+                listenerRd.Close();
                 GC.Collect();
                 remoteItemsList.Clear();
                 log = log + "End sync..." + Environment.NewLine;
