@@ -41,6 +41,7 @@ using Redemption;
             catch (Exception ex)
             {
                 log = log + "    -> Export item from Outlook => " + (object)index + Path.GetExtension(localItemFilename) + " (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
+                return;
             }
 
             string str1 = (string)null;
@@ -182,6 +183,8 @@ using Redemption;
             else
                 log = log + "    -> ETag: " + (object)etag + " (OK)" + Environment.NewLine;
 
+            string tmpFilename = index.ToString() + Path.GetExtension(localItemFilename);
+
             // Return Location
             string str7 = WebdavConnection.HttpWebResponse.GetResponseHeader("Location");
 
@@ -209,9 +212,9 @@ using Redemption;
             Thread.Sleep(100);
 
             // Delete temp file
-            if (File.Exists((object)index + Path.GetExtension(localItemFilename)))
+            if (File.Exists(tmpFilename))
             {
-                File.Delete((object)index + Path.GetExtension(localItemFilename));
+                File.Delete(tmpFilename);
                 log = log + "    -> Delete tmp file (OK)" + Environment.NewLine;
             }
 
@@ -358,6 +361,7 @@ using Redemption;
                 return;
             }
 
+            Marshal.ReleaseComObject((object)localItem);
             localItem = (RDOContactItem)null;
 
             Thread.Sleep(300);
@@ -636,7 +640,7 @@ using Redemption;
                 {
                     IDataReader data = Database.getData("[transfer_log]", "[filename]", "WHERE [uid]='" + itemUid.Replace("'", "''") + "'");
                     data.Read();
-                    return data["filename"] == null ? itemUid + extension : data["filename"].ToString();
+                    return data["filename"] == null || data["filename"] == DBNull.Value ? itemUid + extension : data["filename"].ToString();
                 }
             }
             catch
