@@ -46,12 +46,14 @@ namespace Galleto
                 itemType = ItemType.Contact;
             }
 
+            RDOItems items = null;
             try
             {
                 Database.updateData("[transfer_log]", "[error_state]=0", "WHERE [error_state] IS NULL");
 
                 List<string> uids = new List<string>();
-                foreach (dynamic item in localFolder.Items)
+                items = localFolder.Items;
+                foreach (dynamic item in items)
                 {
                     if (item != null)
                     {
@@ -81,14 +83,20 @@ namespace Galleto
                             item.Save();
                             affectedItems++;
                         }
+                        Marshal.ReleaseComObject(item);
                     }
                 }
-
-                Marshal.ReleaseComObject(localFolder.Items);
             }
             catch (Exception e)
             {
                 errorLog += " " + e.Message + Environment.NewLine;
+            }
+            finally
+            {
+                if (items != null)
+                {
+                    Marshal.ReleaseComObject(items);
+                }
             }
 
             Sync.log += " (" + affectedItems + ")" + Environment.NewLine;
@@ -256,10 +264,12 @@ namespace Galleto
                             string[] delimiter1 = new string[] { "\r\n" };
                             string[] delimiter2 = new string[] { "\n" };
                             
-                            string[] strArr = content.Split(delimiter1, StringSplitOptions.None);
+                            string source = newContent ?? content;
+                            newContent = null;
+                            string[] strArr = source.Split(delimiter1, StringSplitOptions.None);
                             if (strArr.Length < 2)
                             {
-                                strArr = content.Split(delimiter2, StringSplitOptions.None);
+                                strArr = source.Split(delimiter2, StringSplitOptions.None);
                             }
 
                             foreach (string line in strArr)
