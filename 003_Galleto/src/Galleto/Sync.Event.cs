@@ -59,12 +59,6 @@ namespace Galleto
 
             string UID = Galleto.Helpers.ItemContentHelper.GetPropertyValueOfItem(item, "UID:", true);
             RDOAppointmentItem localItemNew = (RDOAppointmentItem)localFolder.Items.Add(rdoItemType.olAppointmentItem);
-            if (localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'") != null)
-            {
-                ((RDOMail)localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'")).Delete();
-                log += "    -> Remove current Outlook item (OK)" + Environment.NewLine;
-                Thread.Sleep(100);
-            }
             try
             {
                 localItemNew.Import(index.ToString() + Path.GetExtension(remoteItemFilename), rdoSaveAsType.olICal);
@@ -74,6 +68,12 @@ namespace Galleto
             {
                 log += "    -> Import item (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
                 return;
+            }
+            if (localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'") != null)
+            {
+                ((RDOMail)localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'")).Delete();
+                log += "    -> Remove current Outlook item (OK)" + Environment.NewLine;
+                Thread.Sleep(100);
             }
 
             localItemNew.ReceivedByName = UID;
@@ -99,7 +99,6 @@ namespace Galleto
                 log += "    -> Import item save (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
                 return;
             }
-            localItemNew = null;
             Thread.Sleep(300);
 
             if (File.Exists(index.ToString() + Path.GetExtension(remoteItemFilename)))
@@ -127,6 +126,7 @@ namespace Galleto
                 Marshal.ReleaseComObject(localItemNew);
             }
             catch { }
+            localItemNew = null;
         }
 
         private static void AddRemoteCalendarItem(RDOAppointmentItem localItem, string localItemFilename, string remoteItemAddress, int folderListID, string remoteFolder, string localFolder, bool isCreate, string localItemETag = null, int index = 0)
@@ -147,6 +147,7 @@ namespace Galleto
             catch (Exception ex)
             {
                 log += "    -> Export item from Outlook => " + index + Path.GetExtension(localItemFilename) + " (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
+                return;
             }
 
             //read exported tmp file
@@ -264,7 +265,7 @@ namespace Galleto
             string UIDremote = webdav.HttpWebResponse.GetResponseHeader("Location");
             if (UIDremote != null && UIDremote != "")
             {
-                UIDremote = Uri.EscapeDataString(UIDremote.Substring(UIDremote.LastIndexOf("/") + 1, UIDremote.Length - UIDremote.LastIndexOf("/") - 1));
+                UIDremote = Uri.EscapeDataString(Uri.UnescapeDataString(UIDremote.Substring(UIDremote.LastIndexOf("/") + 1, UIDremote.Length - UIDremote.LastIndexOf("/") - 1)));
 
                 if (localItemFilename != UIDremote)
                 {
@@ -353,12 +354,6 @@ namespace Galleto
 
             string UID = Galleto.Helpers.ItemContentHelper.GetPropertyValueOfItem(item, "UID:", true);
             RDOTaskItem localItemNew = (RDOTaskItem)localFolder.Items.Add(rdoItemType.olTaskItem);
-            if (localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'") != null)
-            {
-                ((RDOMail)localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'")).Delete();
-                log += "    -> Remove current Outlook item (OK)" + Environment.NewLine;
-                Thread.Sleep(100);
-            }
             try
             {
                 localItemNew.Import(index.ToString() + Path.GetExtension(remoteItemFilename), rdoSaveAsType.olVToDo);
@@ -368,6 +363,12 @@ namespace Galleto
             {
                 log += "    -> Import item (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
                 return;
+            }
+            if (localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'") != null)
+            {
+                ((RDOMail)localItems.Find("ReceivedByName='" + UID.Replace("'", "''") + "'")).Delete();
+                log += "    -> Remove current Outlook item (OK)" + Environment.NewLine;
+                Thread.Sleep(100);
             }
 
             localItemNew.ReceivedByName = UID;
@@ -393,7 +394,6 @@ namespace Galleto
                 log += "    -> Import item save (FAIL)" + Environment.NewLine + ex.Message + Environment.NewLine;
                 return;
             }
-            localItemNew = null;
             Thread.Sleep(300);
 
             if (File.Exists(index.ToString() + Path.GetExtension(remoteItemFilename)))
@@ -421,6 +421,7 @@ namespace Galleto
                 Marshal.ReleaseComObject(localItemNew);
             }
             catch { }
+            localItemNew = null;
         }
     }
 }
