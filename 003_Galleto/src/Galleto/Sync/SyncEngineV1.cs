@@ -520,7 +520,7 @@ namespace Galleto.Sync
                 SyncLogger.Instance.Log("*** Sync Outlook to DAV ***");
                 Directory.SetCurrentDirectory(GlobalVariable.TmpPath);
                 List<FolderListEntity> enabledFolders = FoldersToSync.Where(s => s.TransferType != EnumTransferType.RemoteToLocal && s.TransferType != EnumTransferType.Disabled).ToList();
-                int itemCount = 0;
+                int itemCount = remoteItemsList.Keys.DefaultIfEmpty(0).Max();
                 if (null != enabledFolders)
                 {
                     foreach (FolderListEntity folder in enabledFolders)
@@ -528,8 +528,10 @@ namespace Galleto.Sync
                         //DAV Folder Engine
                         try
                         {
-                            //skip folders in error state
-                            if (folder.ErrorState == true)
+                            //skip folders in error state from the to-local pass
+                            if (folder.TransferType == EnumTransferType.LocalToRemote)
+                                SetFolderErrorState(folder, false);
+                            else if (folder.ErrorState == true)
                                 continue;
                             int folderItemCount = 0;
                             #region Items
@@ -987,6 +989,7 @@ namespace Galleto.Sync
                 SyncLogger.Instance.LogException(ex);
                 return;
             }
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(newOutlookItem);
             newOutlookItem = null;
 
             //sleep for a while- lock file handle
@@ -1323,6 +1326,7 @@ namespace Galleto.Sync
                 SyncLogger.Instance.LogException(ex);
                 return;
             }
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(newOutlookItem);
             newOutlookItem = null;
 
             //sleep for a while- lock file handle
@@ -1662,6 +1666,7 @@ namespace Galleto.Sync
                 SyncLogger.Instance.LogException(ex);
                 return;
             }
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(newOutlookItem);
             newOutlookItem = null;
 
             //sleep for a while- lock file handle
