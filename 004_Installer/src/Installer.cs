@@ -74,7 +74,15 @@ namespace Installer
                     RegistryKey outlookKey = Registry.ClassesRoot.OpenSubKey(OUTLOOK_VER_REGISTRY_KEY);
                     if (outlookKey != null)
                     {
-                        string outlookVersion = outlookKey.GetValue(null).ToString();
+                        string outlookVersion;
+                        try
+                        {
+                            outlookVersion = outlookKey.GetValue(null).ToString();
+                        }
+                        finally
+                        {
+                            outlookKey.Close();
+                        }
                         string outlookBitness = GetOutlookBitness(outlookVersion);
 
                         if (outlookBitness == null)
@@ -148,12 +156,18 @@ namespace Installer
 
             #endregion
 
+            if (outlookRegKeyString == null)
+            {
+                return null;
+            }
+
             RegistryKey outlookRootRegKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
             RegistryKey outlookRegKey = null;
 
             if (outlookRootRegKey != null)
             {
                 outlookRegKey = outlookRootRegKey.OpenSubKey(outlookRegKeyString);
+                outlookRootRegKey.Close();
             }
 
             //if it is not 32bit, try 64bit
@@ -164,6 +178,7 @@ namespace Installer
                 if (outlookRootRegKey != null)
                 {
                     outlookRegKey = outlookRootRegKey.OpenSubKey(outlookRegKeyString);
+                    outlookRootRegKey.Close();
                 }
             }
 
@@ -177,6 +192,7 @@ namespace Installer
             if (outlookRegKey != null)
             {
                 object outlookBitness = outlookRegKey.GetValue(OUTLOOK_BITNESS_REGISTRY_VALUE_NAME);
+                outlookRegKey.Close();
 
                 //this registry values has been added by Microsoft for Office 2007 Service Pack 2
                 //http://archive.msdn.microsoft.com/office2007spks
