@@ -161,7 +161,7 @@ namespace Galleto.Database
             {
                 return null;
             }
-            return HttpUtility.UrlDecode(value.OriginalString);
+            return Uri.UnescapeDataString(value.OriginalString);
         }
         #endregion
 
