@@ -137,7 +137,7 @@ WHERE id=@id",
                 // パラメータ設定
                 cmd.Parameters.AddWithValue("@id", id);
 
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     entity = MapReaderToEntity(sdr);
@@ -165,7 +165,7 @@ WHERE id=@id",
                     TableName, orderBy);
 
                 this.ResultsList = new ResultsList<FolderListEntity>(Count(null, null));
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     this.ResultsList.Add(MapReaderToEntity(sdr));
