@@ -122,7 +122,7 @@ WHERE id=@id",
                 // パラメータ設定
                 cmd.Parameters.AddWithValue("@id", id);
 
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     entity = MapReaderToEntity(sdr);
@@ -150,7 +150,7 @@ WHERE id=@id",
                     TableName, orderBy);
 
                 this.ResultsList = new ResultsList<SyncFolderLogEntity>(Count(null, null));
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     this.ResultsList.Add(MapReaderToEntity(sdr));
@@ -270,9 +270,9 @@ WHERE id=@id",
                     EnumSyncAction.DeleteLocal.GetHashCode(), EnumSyncAction.DeleteRemote.GetHashCode(), EnumSyncAction.CreateLocal.GetHashCode(), EnumSyncAction.UpdateLocal.GetHashCode(), EnumSyncAction.CreateRemote.GetHashCode(), EnumSyncAction.UpdateRemote.GetHashCode(), whereClause);
                 
                 this.ResultsList = new ResultsList<SyncFolderLogEntity>(0);
-                SQLiteDataReader sdr = cmd.ExecuteReader();
-
                 SyncFolderLogEntity entity;
+
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     entity = MapReaderToEntity(sdr);
@@ -301,7 +301,7 @@ WHERE id=@id",
                 cmd.Parameters.AddWithValue("@sync_log_id", syncLogId);
 
                 this.ResultsList = new ResultsList<SyncFolderLogEntity>(Count(whereClause, cmd.Parameters));
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     this.ResultsList.Add(MapReaderToEntity(sdr));
@@ -324,7 +324,7 @@ WHERE id=@id",
                     TableName);
 
                 this.ResultsList = new ResultsList<SyncFolderLogEntity>(Count(null, null));
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     this.ResultsList.Add(MapReaderToEntity(sdr));
@@ -347,7 +347,7 @@ WHERE id=@id",
                     TableName);
 
                 this.ResultsList = new ResultsList<SyncFolderLogEntity>(Count(null, null));
-                SQLiteDataReader sdr = cmd.ExecuteReader();
+                using (SQLiteDataReader sdr = cmd.ExecuteReader())
                 while (sdr.Read())
                 {
                     this.ResultsList.Add(MapReaderToEntity(sdr));
