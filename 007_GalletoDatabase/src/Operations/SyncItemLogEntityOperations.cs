@@ -82,7 +82,7 @@ namespace Galleto.Database.Operations
                 command.CommandText = string.Format("SELECT * FROM {0} WHERE id = @id", TableName);
                 command.Parameters.AddWithValue("@id", id);
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     task = MapReaderToEntity(reader);
@@ -101,7 +101,7 @@ namespace Galleto.Database.Operations
 
                 ResultsList = new ResultsList<SyncItemLogEntity>(Count(null, null));
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ResultsList.Add(MapReaderToEntity(reader));
@@ -170,7 +170,7 @@ namespace Galleto.Database.Operations
                 command.Parameters.AddWithValue("@sync_folder_log_id", syncFolderLogId);
                 ResultsList = new ResultsList<SyncItemLogEntity>(Count(condition, command.Parameters));
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ResultsList.Add(MapReaderToEntity(reader));
