@@ -49,7 +49,7 @@ namespace Galleto.Database.Operations
                 command.CommandText = string.Format("SELECT * FROM {0} WHERE id = @id", TableName);
                 command.Parameters.AddWithValue("@id", id);
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     task = MapReaderToEntity(reader);
@@ -68,7 +68,7 @@ namespace Galleto.Database.Operations
 
                 ResultsList = new ResultsList<SyncLogEntity>(Count(null,null));
 
-                SQLiteDataReader reader = command.ExecuteReader();
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
                     ResultsList.Add(MapReaderToEntity(reader));
