@@ -121,9 +121,9 @@ namespace Galleto.Dav.Client.Clients
                 HttpConnectionProvider prov = new HttpConnectionProvider();
                 
                 // Get supported url collections for current-user-principal
-                XmlNode principal = await GetCurrentUserPrincipal(Url, Username, Password);
+                XmlNode principal = await GetCurrentUserPrincipal(davUrl, Username, Password);
 
-                // The principal is always requested from Url regardless of autoDiscover; no
+                // The principal is requested from davUrl, so autoDiscover applies to it; no
                 // principal means an empty result.
                 if(principal != null && !string.IsNullOrEmpty(principal.InnerText))
                 {
