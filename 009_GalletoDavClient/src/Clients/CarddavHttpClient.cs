@@ -108,15 +108,15 @@ namespace Galleto.Dav.Client.Clients
             {
 
                 // davUrl is the base that every server-supplied path below is combined with; it
-                // changes only which host and port the folder URLs point at.
+                // is also the address the principal is looked up against.
                 Uri davUrl = autoDiscover ? AutoDiscoveryUrl : Url;
                 HttpConnectionProvider prov = new HttpConnectionProvider();
 
                 // Get supported url collections for current-user-principal
-                XmlNode principal = await GetCurrentUserPrincipal(Url, Username, Password);
+                XmlNode principal = await GetCurrentUserPrincipal(davUrl, Username, Password);
 
-                // The principal is always looked up against Url, even when autoDiscover is true; a
-                // missing or empty principal ends the search with an empty list.
+                // The principal is looked up against davUrl, so the discovery address is used when
+                // autoDiscover is true; a missing or empty principal ends the search with an empty list.
                 if (principal != null && !string.IsNullOrEmpty(principal.InnerText))
                 {
 
