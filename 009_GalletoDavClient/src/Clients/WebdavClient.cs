@@ -75,15 +75,21 @@ namespace Galleto.Dav.Client.Clients
             // encoding detected from any byte order mark, and deleted afterwards.
             var filePath = tempFile = Path.GetTempPath() + Guid.NewGuid().ToString() + ".temp";
             filePath = tempFile;
-            await new WebdavConnectionProvider().DownloadAsync(itemUrl, this.Username, this.Password,
-                this.UserAgent, this.Proxy, filePath);
-
-            using (StreamReader streamReader = new StreamReader(filePath, true))
+            try
             {
-                result = streamReader.ReadToEnd();
-                streamReader.Dispose();
+                await new WebdavConnectionProvider().DownloadAsync(itemUrl, this.Username, this.Password,
+                    this.UserAgent, this.Proxy, filePath);
+
+                using (StreamReader streamReader = new StreamReader(filePath, true))
+                {
+                    result = streamReader.ReadToEnd();
+                    streamReader.Dispose();
+                }
             }
-            File.Delete(filePath);
+            finally
+            {
+                File.Delete(filePath);
+            }
 
             return result;
         }
