@@ -48,7 +48,8 @@ namespace Galleto.Dav.Client.Helpers
             String decodedUri = Uri.UnescapeDataString(url);
             while (decodedUri != url)
             {
-                url = Uri.UnescapeDataString(url);
+                url = decodedUri;
+                decodedUri = Uri.UnescapeDataString(url);
             }
 
             return decodedUri;
@@ -66,7 +67,7 @@ namespace Galleto.Dav.Client.Helpers
         public static Boolean VerifyResponseDate(HttpWebResponse httpResponse)
         {
             DateTime serverDateTime;
-            if (DateTime.TryParse(httpResponse.Headers["Date"].ToString(),
+            if (DateTime.TryParse(httpResponse.Headers["Date"],
                                     DateTimeFormatInfo.InvariantInfo,
                                     DateTimeStyles.None, out serverDateTime))
             {
