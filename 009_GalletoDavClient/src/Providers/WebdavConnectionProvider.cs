@@ -24,7 +24,7 @@ namespace Galleto.Dav.Client.Providers
             credentialCache.Add(url, "Basic", credential);
             credentialCache.Add(url, "Digest", credential);
 
-            if (proxy == WebRequest.GetSystemWebProxy())
+            if (proxy == null)
             {
                 session = new WebdavSession(credentialCache);
             }
