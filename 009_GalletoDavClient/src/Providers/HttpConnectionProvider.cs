@@ -86,7 +86,7 @@ namespace Galleto.Dav.Client.Providers
             {
                 response.Close();
                 throw new Exception("Timezone difference detected between local machine and server. Server Date: "
-                        + response.Headers["Date"].ToString());
+                        + response.Headers["Date"]);
             }
 
             return response;

@@ -141,7 +141,7 @@ namespace Galleto.Dav.Client.Providers
                     if (!DavHelper.VerifyResponseDate(resource.HttpWebResponse))
                     {
                         throw new Exception("Timezone difference detected between local. Server Date: "
-                                + resource.HttpWebResponse.Headers["Date"].ToString());
+                                + resource.HttpWebResponse.Headers["Date"]);
                     }
                     items = resource.List(url.AbsoluteUri, new PropertyName[] { DavProperty.GetETag });
                 }
