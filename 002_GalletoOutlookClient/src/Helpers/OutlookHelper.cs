@@ -36,6 +36,11 @@ namespace Galleto.Outlook.Client.Helpers
                     break;
             }            
 
+            if (outlookRegistryPath == null)
+            {
+                return null;
+            }
+
             localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
             if(localMachine != null)
             {

@@ -42,6 +42,11 @@ namespace Galleto.Helpers
                     break;
             }
 
+            if (registryValue == null)
+            {
+                return null;
+            }
+
             registryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
             try { if (registryKey != null) currentRegistryKey = registryKey.OpenSubKey(registryValue); }
             finally { if (registryKey != null) registryKey.Close(); }
