@@ -410,12 +410,14 @@ namespace Galleto.Forms
                     case "ServerItems":
                         var frmServerItems = new PopupForms.frmServerItemsNew(connection);
                         frmServerItems.ShowDialog();
+                        frmServerItems.Dispose();
                         break;
                     case "OutlookItems":
                         // The folder passed is the text shown in the row's OutlookFolder cell,
                         // which FillConnections filled from the same entity's LocalSrc.
                         var frmOutlookItems = new PopupForms.frmOutlookItemsNew(connection.FolderType.Value, grid["OutlookFolder", e.RowIndex].Value.ToString(), connection.DaysToSyncInPast.Value, connection.DaysToSyncInFuture.Value);
                         frmOutlookItems.ShowDialog();
+                        frmOutlookItems.Dispose();
                         break;
                 }               
                 

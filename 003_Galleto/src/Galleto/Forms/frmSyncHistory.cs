@@ -590,6 +590,7 @@ namespace Galleto.Forms
                             // form waits until it is closed.
                             frmSyncItemHistory frm = new frmSyncItemHistory(tag);
                             frm.ShowDialog();
+                            frm.Dispose();
                             break;
                         }
 
