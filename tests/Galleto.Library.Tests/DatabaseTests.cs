@@ -65,6 +65,10 @@ namespace Galleto.Library.Tests
             Assert.Equal("ctag-2", read.Ctag);
             Assert.Equal(false, read.SyncedBefore);
             Assert.Equal(60, read.DaysToSyncInPast);
+            // a "+" in the folder's address stays a "+"
+            var plus = folders.Insert(new FolderListEntity { LocalSrc = "Tasks", RemoteSrc = new Uri("http://127.0.0.1:5232/user+work/tasks/"), FolderType = EnumDavFolderType.Task });
+            Assert.Equal(new Uri("http://127.0.0.1:5232/user+work/tasks/"), folders.Read(plus.Id.Value).RemoteSrc);
+            folders.Delete(plus.Id.Value);
 
             folders.Delete(folder.Id.Value);
             Assert.Null(folders.Read(folder.Id.Value));

@@ -147,6 +147,11 @@ namespace Galleto.Sync.Tests
                 await outlook.ImportItemAsync(Write(type, "outlook-" + type, "From Outlook"), type, local, "outlook-" + type, false);
                 await OnServer(type, "server-" + type, "From server");
             }
+            // the server's contact gets a photo line with a parameter but neither TYPE nor ENCODING
+            string card = Write(EnumDavFolderType.Contact, "server-Contact", "From server");
+            File.WriteAllText(card, File.ReadAllText(card).Replace("END:VCARD", "PHOTO;VALUE=uri:http://example.com/me.jpg\r\nEND:VCARD"));
+            var contact = (await Dav(EnumDavFolderType.Contact).GetItemsAsync(EnumDavFolderType.Contact, 30, 30, true)).Single();
+            await Dav(EnumDavFolderType.Contact).UploadItemAsync(EnumDavFolderType.Contact, card, contact.Address, contact.Uid, false, contact.Etag);
 
             await Sync();
 
@@ -163,6 +168,8 @@ namespace Galleto.Sync.Tests
             Assert.Equal(folders.SelectMany(t => new[] { "CreateLocal server-" + t, "CreateRemote outlook-" + t }).OrderBy(s => s), History(3));
             Assert.Contains("SyncingToDavServer * Default Calendar Folder 1/1", status);
             Assert.Contains("SyncingToOutlook Contact 1/1", status);
+            await outlook.ExportItemAsync("server-Contact", EnumDavFolderType.Contact, "* Default Contact Folder", card);
+            Assert.Contains("PHOTO;TYPE=JPEG;ENCODING=b;VALUE=uri:http://example.com/me.jpg", File.ReadAllText(card));
         }
 
         [Fact]
