@@ -1,6 +1,0 @@
-namespace Galleto
-{
-    partial class Sync
-    {
-    }
-}
