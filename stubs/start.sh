@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts GalleTo (003_Galleto/galleto.exe) on Mono with the stand-ins of stubs/: Radicale as the
+# Starts GalleTo (Galleto/galleto.exe) on Mono with the stand-ins of stubs/: Radicale as the
 # CalDAV/CardDAV server, the licence server (always refuses), the update server, and the Outlook store
 # stand-in registered in Mono's registry. Every address the program names points at 127.0.0.1.
 # The run keeps its data in GALLETO_RUN_DIR (default ~/.galleto-run), the program's database, logs and
@@ -18,7 +18,7 @@ export GALLETO_CAM_HOST="http://127.0.0.1:${LICENCE_PORT:-8081}/"
 export GALLETO_UPDATE_URL="http://127.0.0.1:${UPDATE_PORT:-8082}/updates/"
 export GALLETO_CONNECTIVITY_URL="http://127.0.0.1:${UPDATE_PORT:-8082}/"
 
-dotnet build 003_Galleto/Galleto.csproj -nologo -v q
+dotnet build Galleto/Galleto.csproj -nologo -v q
 stubs/outlook/register.sh x64
 
 pids=()
@@ -28,7 +28,7 @@ python3 stubs/licence-server/licence_server.py --port "${LICENCE_PORT:-8081}" --
 python3 stubs/update-server/update_server.py --port "${UPDATE_PORT:-8082}" & pids+=($!)
 sleep 2
 
-exe=003_Galleto/bin/Debug/net48/galleto.exe
+exe=Galleto/bin/Debug/net48/galleto.exe
 if [ -n "${DISPLAY:-}" ]; then
     mono "$exe"
 else

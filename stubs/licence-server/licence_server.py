@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
-"""Stand-in for the licence server (CAM) that 005_GalletoLicenseCAM calls; it always refuses.
+"""Stand-in for the licence server (CAM) that Galleto.License.CAM calls; it always refuses.
 
 Every CAM method (POST .../signup_service/<method>, an XML request <XRequest><Data>..</Data><Fingerprint>..</Fingerprint>)
 is answered with a well-formed refusal: <XResponse><Data> with Valid false, a Code and a Message that is one of the
-program's language keys, and the Fingerprint 005 verifies, UPPER(SHA1(secret + "-" + SHA1(<Data>..</Data>))).
+program's language keys, and the Fingerprint Galleto.License.CAM verifies, UPPER(SHA1(secret + "-" + SHA1(<Data>..</Data>))).
 A request whose own fingerprint does not match is answered 400. No key, setting or date makes a check pass.
 
     python3 licence_server.py [--port N] [--secret PHRASE] [--code N]

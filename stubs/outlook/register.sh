@@ -1,6 +1,6 @@
 #!/bin/sh
 # Stand-in for the registry entries of an Outlook install, which the checks whether Outlook is installed
-# and of which bitness read (003 frmStartupNew, 002 OutlookHelper, 004 Installer):
+# and of which bitness read (Galleto frmStartupNew, Galleto.Outlook.Client OutlookHelper, Galleto.Installer):
 #   HKEY_CLASSES_ROOT\Outlook.Application\CurVer (default) = Outlook.Application.16
 #   HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Office\16.0\Outlook  Bitness = x64 or x86
 # They are written into Mono's registry through its own API: both keys live in Mono's machine store

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Stand-in for the user's CalDAV/CardDAV server: starts Radicale (Debian package radicale, a real
-# CalDAV/CardDAV server) on 127.0.0.1 for runs and tests of the DAV client (009_GalletoDavClient).
+# CalDAV/CardDAV server) on 127.0.0.1 for runs and tests of the DAV client (Galleto.Dav.Client).
 # It serves one htpasswd user (plain encryption) and keeps its collections, config and users file
 # in a storage folder outside the repo. Settings (environment):
 #   RADICALE_PORT      port to listen on (default 5232)

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the program's update server, the folder that 006_GalletoUpdater's UpdateHelper reads.
+"""Stand-in for the program's update server, the folder that Galleto.Updater's UpdateHelper reads.
 
 GET <folder url>/<release file> answers the release XML that UpdateHelper.CheckForUpdate deserializes:
 <ReleaseInfo><Version/><Revision/><Setupx86FileName/><Setupx64FileName/><VersionDetailList><VersionDetail/>..

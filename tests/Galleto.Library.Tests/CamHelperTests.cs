@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Galleto.Library.Tests
 {
-    // 005: a CAM call posts its data signed with the secret phrase and accepts only a reply signed the same way
+    // Galleto.License.CAM: a CAM call posts its data signed with the secret phrase and accepts only a reply signed the same way
     public class CamHelperTests
     {
         private const string Secret = "test-secret";

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Galleto.Library.Tests
 {
-    // 007: the modules on a temporary SQLite file, as the program points DbVariables.ConnectionString at its file
+    // Galleto.Database: the modules on a temporary SQLite file, as the program points DbVariables.ConnectionString at its file
     public class DatabaseTests : IDisposable
     {
         private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Galleto.Library.Tests
 {
-    // 008: a logger writes its entries to <dir>/<name>.log once initialized
+    // Galleto.Logger: a logger writes its entries to <dir>/<name>.log once initialized
     public class LoggerTests
     {
         [Fact]

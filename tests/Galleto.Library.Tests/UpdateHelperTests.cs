@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Galleto.Library.Tests
 {
-    // 006: the update check reads the release XML from the update folder
+    // Galleto.Updater: the update check reads the release XML from the update folder
     public class UpdateHelperTests
     {
         private const string Release = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ReleaseInfo><Version>5</Version><Revision>4</Revision>"

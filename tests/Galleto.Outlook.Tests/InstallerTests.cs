@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Galleto.Outlook.Tests
 {
-    // 004: the installer's Install step with verifyMSOutlookSettings=1 under Mono's installutil, against the
+    // Galleto.Installer: the installer's Install step with verifyMSOutlookSettings=1 under Mono's installutil, against the
     // Outlook stand-in registered as a 64-bit Outlook (stubs/outlook/register.sh) in a temporary registry
     public class InstallerTests
     {

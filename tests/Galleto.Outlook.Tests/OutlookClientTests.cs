@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Galleto.Outlook.Tests
 {
-    // 002: OutlookClient on the Outlook stand-in, with its store in a temporary folder
+    // Galleto.Outlook.Client: OutlookClient on the Outlook stand-in, with its store in a temporary folder
     public class OutlookClientTests : IDisposable
     {
         private const string Calendar = "* Default Calendar Folder";

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Galleto.Sync.Tests
 {
-    // 001: SyncEngineV2 run as SyncHelper runs it once the licence check has passed, on the Outlook
+    // Galleto.SyncV2: SyncEngineV2 run as SyncHelper runs it once the licence check has passed, on the Outlook
     // stand-in (store in a temporary folder), Radicale and a temporary database
     public class SyncEngineTests : IDisposable
     {
