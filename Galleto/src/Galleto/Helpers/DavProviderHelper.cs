@@ -23,9 +23,9 @@ namespace Galleto.Helpers
                 {
                     listProviders = new List<Provider>();
                     var desc = LanguageHelper.GetText("StandartDavServerDescription");
-                    var descSarenet = LanguageHelper.GetText("EgroupwareDavServerDescription");
+                    var descEgroupware = LanguageHelper.GetText("EgroupwareDavServerDescription");
                     var descMyRoundcube = LanguageHelper.GetText("MyRoundcubeDavServerDescription");
-                    var descSeranet = LanguageHelper.GetText("SarenetDavServerDescription");
+                    var descSarenet = LanguageHelper.GetText("SarenetDavServerDescription");
 
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Unknown, ProviderName = "" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Surmail, ProviderName = "Surmail - Caldav", Description =  desc, Url = "https://server.example.com/cloud/remote.php/caldav/calendars/" });
@@ -34,7 +34,7 @@ namespace Galleto.Helpers
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Baikal, ProviderName = "Baikal - Carddav", Description =  desc, Url ="https://server.domain.com/card.php/addressbooks/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.BlueTie, ProviderName = "BlueTie", Url = "https://dav.bluetie.com/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Egroupware, ProviderName = "Egroupware", Description =  desc, Url = "https://server.example.com/egroupware/groupdav.php/" });
-                    listProviders.Add(new Provider { DavProvider = EnumDavProvider.Egroupwarede, ProviderName = "Egroupware.de", Description =  descSarenet, Url = "https://xxx.egroupware.de/egw/groupdav.php/" });
+                    listProviders.Add(new Provider { DavProvider = EnumDavProvider.Egroupwarede, ProviderName = "Egroupware.de", Description =  descEgroupware, Url = "https://xxx.egroupware.de/egw/groupdav.php/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Evo, ProviderName = "EVO - Caldav", Description =  desc, Url = "https://server.example.com:8443/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Evo, ProviderName = "EVO - Carddav", Description =  desc, Url = "https://server.example.com:8843/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Flowfact, ProviderName = "Flowfact - Caldav", Url = "https://dav.flowfact.com/cal.php/calendars/" });
@@ -58,7 +58,7 @@ namespace Galleto.Helpers
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Owncloud, ProviderName = "Owncloud - Carddav", Description =  desc, Url =  "https://server.example.com/remote.php/carddav/addressbooks/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Posteo, ProviderName = "Posteo", Url = "https://posteo.de:8443/", HelpLink= "https://posteo.de/en/help/can-i-synchronise-my-contacts-and-calendar-with-outlook" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Qaleido, ProviderName = "Qaleido", Url = "https://caldavtqs.qaleido.com/caldav/" });
-                    listProviders.Add(new Provider { DavProvider = EnumDavProvider.Sarenet, ProviderName = "Sarenet", Description = descSeranet });
+                    listProviders.Add(new Provider { DavProvider = EnumDavProvider.Sarenet, ProviderName = "Sarenet", Description = descSarenet });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.SmarterMail, ProviderName = "Smarter Mail", Description =  desc, Url = "https://server.example.com/WebDAV/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Sogo, ProviderName = "SOGo", Description =  desc, Url = "https://server.example.com/SOGo/dav/" });
                     listProviders.Add(new Provider { DavProvider = EnumDavProvider.Yahoo, ProviderName = "Yahoo - Caldav", Url = "https://caldav.calendar.yahoo.com/dav/" });
