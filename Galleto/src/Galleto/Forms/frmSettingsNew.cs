@@ -527,7 +527,7 @@ namespace Galleto.Forms
                         }
                     }
 
-                    bool v_TestResult = await WebHelper.Instance.InternetConnectionAvaliable(v_Proxy, txtConnectivityCheckUrl.Text);
+                    bool v_TestResult = await WebHelper.Instance.InternetConnectionAvailable(v_Proxy, txtConnectivityCheckUrl.Text);
 
                     if (v_TestResult) { UIHelper.ShowDialogMessageBox("ConnectionSuccessful", MessageType.Information, MessageBoxMode.Information); }
                     else { UIHelper.ShowDialogMessageBox("ConnectionFailed", MessageType.Error, MessageBoxMode.Information); }

@@ -202,7 +202,7 @@ namespace Galleto.Forms
         }
         private void StartupLicenseCheck()
         {
-            if (WebHelper.InternetConnectionAvaliable(SettingsHelper.Settings.ProxyAddress, SettingsHelper.Settings.ProxyPort, SettingsHelper.Settings.ProxyUsername, SettingsHelper.Settings.ProxyPassword))
+            if (WebHelper.InternetConnectionAvailable(SettingsHelper.Settings.ProxyAddress, SettingsHelper.Settings.ProxyPort, SettingsHelper.Settings.ProxyUsername, SettingsHelper.Settings.ProxyPassword))
             {
                 LicenseCheckResult pz = LicenseHelper.CheckLicense();
                 

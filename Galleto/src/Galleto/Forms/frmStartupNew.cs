@@ -218,8 +218,8 @@ namespace Galleto.Forms
 
             try
             {
-                var internetAvaliable = await WebHelper.Instance.InternetConnectionAvaliable();
-                if (!internetAvaliable)
+                var internetAvailable = await WebHelper.Instance.InternetConnectionAvailable();
+                if (!internetAvailable)
                 {
                     checkResult.Pass = false;
                 }
@@ -245,8 +245,8 @@ namespace Galleto.Forms
 
             try
             {
-                var internetAvaliable = await WebHelper.Instance.InternetConnectionAvaliable();
-                if (internetAvaliable)
+                var internetAvailable = await WebHelper.Instance.InternetConnectionAvailable();
+                if (internetAvailable)
                 {
                     var licenseCheckResult = await LicenseHelper.CheckLicense();
                     if (licenseCheckResult.Valid == false)

@@ -34,10 +34,10 @@ namespace Galleto.Helpers
             }
         }
 
-        public static bool InternetConnectionAvaliable(string proxyAddress, Nullable<int> proxyPort, string proxyUsername, string proxyPassword)
+        public static bool InternetConnectionAvailable(string proxyAddress, Nullable<int> proxyPort, string proxyUsername, string proxyPassword)
         {
             var proxy = string.IsNullOrEmpty(proxyAddress) ? null : CreateProxy(proxyAddress, proxyPort, proxyUsername, proxyPassword);
-            return Instance.InternetConnectionAvaliable(proxy, null).Result;
+            return Instance.InternetConnectionAvailable(proxy, null).Result;
         }
 
         /// <summary>
@@ -57,15 +57,15 @@ namespace Galleto.Helpers
         /// <summary>
         /// Checks the settings' connectivity URL through the application proxy
         /// </summary>
-        public Task<bool> InternetConnectionAvaliable()
+        public Task<bool> InternetConnectionAvailable()
         {
-            return InternetConnectionAvaliable(AppProxy, SettingsHelper.Settings.ConnectivityCheckUrl);
+            return InternetConnectionAvailable(AppProxy, SettingsHelper.Settings.ConnectivityCheckUrl);
         }
 
         /// <summary>
         /// True when the URL answers through the given proxy, whatever the HTTP status, unless the proxy refuses the credentials
         /// </summary>
-        public async Task<bool> InternetConnectionAvaliable(IWebProxy proxy, string url)
+        public async Task<bool> InternetConnectionAvailable(IWebProxy proxy, string url)
         {
             try
             {
