@@ -486,7 +486,7 @@ namespace Galleto.Forms
 
         private void FillForm()
         {
-            cbLanguage.DataSource = LanguageHelper.GetLangaugeList();
+            cbLanguage.DataSource = LanguageHelper.GetLanguageList();
             cbLanguage.DisplayMember = "Description";
             cbLanguage.ValueMember = "Name";
 

@@ -45,7 +45,7 @@ namespace Galleto.Helpers
             return Keywords.TryGetValue(keyword, out string text) ? text : keyword;
         }
 
-        public static List<LanguageEntity> GetLangaugeList()
+        public static List<LanguageEntity> GetLanguageList()
         {
             List<LanguageEntity> list = new List<LanguageEntity>();
             LanguageEntity model = null;
