@@ -124,24 +124,24 @@ namespace Galleto.Forms
             // The two image columns act as buttons. Their Name values are what
             // gridConnections_CellClick switches on, and being DataGridViewImageColumn is what
             // makes gridConnections_CellMouseEnter show the hand cursor.
-            var columnColor = new DataGridViewImageColumn();
-            columnColor.HeaderText = "";
-            columnColor.Name = "OutlookItems";
-            columnColor.Width = 30;
-            columnColor.Image = Properties.Resources.outlook;
+            var columnOutlookItems = new DataGridViewImageColumn();
+            columnOutlookItems.HeaderText = "";
+            columnOutlookItems.Name = "OutlookItems";
+            columnOutlookItems.Width = 30;
+            columnOutlookItems.Image = Properties.Resources.outlook;
 
-            var colSyncStatus = new DataGridViewImageColumn();
-            colSyncStatus.HeaderText = "";
-            colSyncStatus.Name = "ServerItems";
-            colSyncStatus.Width = 30;
-            colSyncStatus.Image = Properties.Resources.server;
+            var columnServerItems = new DataGridViewImageColumn();
+            columnServerItems.HeaderText = "";
+            columnServerItems.Name = "ServerItems";
+            columnServerItems.Width = 30;
+            columnServerItems.Image = Properties.Resources.server;
 
             gridConnections.Columns.Add(columnSelect);
             gridConnections.Columns.Add(columnType);
             gridConnections.Columns.Add(columnOutlookFolder);
             gridConnections.Columns.Add(columnDisplayName);
-            gridConnections.Columns.Add(columnColor);
-            gridConnections.Columns.Add(colSyncStatus);
+            gridConnections.Columns.Add(columnOutlookItems);
+            gridConnections.Columns.Add(columnServerItems);
             
             // If ReadAll returns null, the grid keeps its empty columns and its height is left as
             // it was.
