@@ -434,7 +434,7 @@ namespace Galleto.Forms
                 EnumTransferType? transferType = this.cmbTransferType.SelectedValue == null ? (EnumTransferType?)null : EnumHelper.ParseEnum<EnumTransferType>(int.Parse(this.cmbTransferType.SelectedValue.ToString()));
                 string outlookFolder = (this.cmbOutlookFolder.SelectedValue as ComboboxItem).Value;
                 string displayName = (this.cmbDisplayName.SelectedValue as ComboboxItem).Value;
-                // Title text is passed even when empty; checkAdd_CheckedChanged and the handlers
+                // Title text is passed even when empty; checkCreate_CheckedChanged and the handlers
                 // after it clear the box when no change kind is ticked.
                 string title = this.txtTitle.Text;
                 bool includesCreate = this.checkCreate.Checked;
@@ -458,7 +458,7 @@ namespace Galleto.Forms
         /// its text is wiped and it is disabled, so a title filter is never sent without a change
         /// kind.
         /// </summary>
-        private void checkAdd_CheckedChanged(object sender, EventArgs e)
+        private void checkCreate_CheckedChanged(object sender, EventArgs e)
         {
             if (this.checkCreate.Checked || this.checkUpdate.Checked || checkDelete.Checked)
             {
@@ -881,7 +881,7 @@ namespace Galleto.Forms
             this.checkCreate.TabIndex = 5;
             this.checkCreate.Text = "Create";
             this.checkCreate.UseVisualStyleBackColor = true;
-            this.checkCreate.CheckedChanged += new EventHandler(this.checkAdd_CheckedChanged);
+            this.checkCreate.CheckedChanged += new EventHandler(this.checkCreate_CheckedChanged);
             // 
             // checkDelete
             // 

@@ -107,7 +107,7 @@ namespace Galleto.Forms.PopupForms
             this.checkCreate.TabIndex = 4;
             this.checkCreate.Text = "Create";
             this.checkCreate.UseVisualStyleBackColor = true;
-            this.checkCreate.CheckedChanged += new System.EventHandler(this.checkAdd_CheckedChanged);
+            this.checkCreate.CheckedChanged += new System.EventHandler(this.checkCreate_CheckedChanged);
             // 
             // txtTitle
             // 

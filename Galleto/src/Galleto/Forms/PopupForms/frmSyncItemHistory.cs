@@ -299,7 +299,7 @@ namespace Galleto.Forms.PopupForms
             }
         }
 
-        private void checkAdd_CheckedChanged(object sender, System.EventArgs e)
+        private void checkCreate_CheckedChanged(object sender, System.EventArgs e)
         {
             // The Create, Update and Delete handlers share this logic. Setting the text raises
             // TextChanged whenever the value changes, which refills the grid once before the
