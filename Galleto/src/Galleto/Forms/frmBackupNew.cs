@@ -201,7 +201,7 @@ namespace Galleto.Forms
                 // folder type name. For example, "* Work" of type Contact gives "!# Work_Contact".
                 // BackupDav builds the same name, so the outlook and dav copies of one connection
                 // share a folder name.
-                var safeSourceFolder = connection.LocalSrc.ToString().Replace("* ", "!# ");
+                var safeSourceFolder = connection.LocalSrc.Replace("* ", "!# ");
                 var safeSeparator = "_";
                 var safeDstFolderName = safeSourceFolder + safeSeparator + connection.FolderType.Value;
                 var ext = string.Empty;
@@ -290,7 +290,7 @@ namespace Galleto.Forms
             foreach (var connection in listFolder)
             {
                 backupXml.Append("<folder>");
-                var safeSourceFolder = connection.LocalSrc.ToString().Replace("* ", "!# ");
+                var safeSourceFolder = connection.LocalSrc.Replace("* ", "!# ");
                 var safeSeparator = "_";
                 var safeDstFolderName = safeSourceFolder + safeSeparator + connection.FolderType.Value;
 

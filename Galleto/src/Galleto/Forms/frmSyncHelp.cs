@@ -86,10 +86,10 @@ namespace Galleto.Forms
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.White;
             this.ClientSize = new Size(748, 516);
-            this.Controls.Add((Control)this.lblPathDel1);
-            this.Controls.Add((Control)this.lblPath2);
-            this.Controls.Add((Control)this.lblPath1);
-            this.Controls.Add((Control)this.pbxFormBg);
+            this.Controls.Add(this.lblPathDel1);
+            this.Controls.Add(this.lblPath2);
+            this.Controls.Add(this.lblPath1);
+            this.Controls.Add(this.pbxFormBg);
             this.Name = "frmSyncHelp";
             this.Text = "frmSyncHelp";
             ((ISupportInitialize)this.pbxFormBg).EndInit();
