@@ -75,7 +75,7 @@ namespace Galleto.Database.Operations
 
         public SyncItemLogEntity Read(int id)
         {
-            SyncItemLogEntity task = null;
+            SyncItemLogEntity entity = null;
             using (SQLiteCommand command = Connection.CreateCommand())
             {
                 command.CommandType = CommandType.Text;
@@ -85,10 +85,10 @@ namespace Galleto.Database.Operations
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    task = MapReaderToEntity(reader);
+                    entity = MapReaderToEntity(reader);
                 }
             }
-            return task;
+            return entity;
         }
 
         public ResultsList<SyncItemLogEntity> ReadAll(string orderBy)

@@ -42,7 +42,7 @@ namespace Galleto.Database.Operations
 
         public SyncLogEntity Read(int id)
         {
-            SyncLogEntity task = null;
+            SyncLogEntity entity = null;
             using (SQLiteCommand command = Connection.CreateCommand())
             {
                 command.CommandType = CommandType.Text;
@@ -52,10 +52,10 @@ namespace Galleto.Database.Operations
                 using (SQLiteDataReader reader = command.ExecuteReader())
                 while (reader.Read())
                 {
-                    task = MapReaderToEntity(reader);
+                    entity = MapReaderToEntity(reader);
                 }
             }
-            return task;
+            return entity;
         }
 
         public ResultsList<SyncLogEntity> ReadAll(string orderBy)
