@@ -670,9 +670,9 @@ namespace Galleto.Forms
                     case "OutlookItems":
                         if (folderList != null)
                         {
-                            frmOutlookItemsNew tasksform = new frmOutlookItemsNew(folderType.Value, folderList.LocalSrc);
-                            tasksform.ShowDialog();
-                            tasksform.Dispose();
+                            frmOutlookItemsNew outlookItemsForm = new frmOutlookItemsNew(folderType.Value, folderList.LocalSrc);
+                            outlookItemsForm.ShowDialog();
+                            outlookItemsForm.Dispose();
                         }
 
                         break;
