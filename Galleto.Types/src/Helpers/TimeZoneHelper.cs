@@ -16,15 +16,15 @@ namespace Galleto.Types.Helpers
         public static void LoadTimeZone()
         {
             string timeZoneData = File.ReadAllText(TimeZoneFile);
-            string[] mySpan = timeZoneData.Split('\n');
-            for (int i = 0; i < mySpan.Length; i++)
+            string[] lines = timeZoneData.Split('\n');
+            for (int i = 0; i < lines.Length; i++)
             {
-                string TSmember = mySpan[i].Replace("\r", string.Empty).Replace("\t", string.Empty);
-                string[] tsValue = TSmember.Split(';');
-                if (tsValue.Length > 1)
+                string line = lines[i].Replace("\r", string.Empty).Replace("\t", string.Empty);
+                string[] fields = line.Split(';');
+                if (fields.Length > 1)
                 {
-                    tzID.Add(i, tsValue[0]);
-                    tzDN.Add(i, tsValue[1]);
+                    tzID.Add(i, fields[0]);
+                    tzDN.Add(i, fields[1]);
                 }
             }
         }
