@@ -129,10 +129,10 @@ namespace Galleto
 			try
 			{
 				Directory.CreateDirectory(logDirectory);
-				var dir = Directory.GetFiles(logDirectory);
-				foreach (var d in dir)
+				var logFiles = Directory.GetFiles(logDirectory);
+				foreach (var logFile in logFiles)
 				{
-					var fi = new FileInfo(d);
+					var fi = new FileInfo(logFile);
 					if (fi.LastWriteTime < DateTime.Now.AddDays(-30))
 					{
 						fi.Delete();
