@@ -123,11 +123,6 @@ namespace Galleto.SyncV2.Handlers
                 case EnumSyncAction.CreateLocal:
                 case EnumSyncAction.UpdateLocal:
 
-                    if (activeOutlookTask != null)
-                    {
-                        activeOutlookTask.Wait();
-                    }
-
                     this.activeOutlookTask = new AddLocalItemHandler
                     {
                         HandlerData = syncItem,
@@ -138,11 +133,6 @@ namespace Galleto.SyncV2.Handlers
                     break;
 
                 case EnumSyncAction.DeleteLocal:
-
-                    if (activeOutlookTask != null)
-                    {
-                        activeOutlookTask.Wait();
-                    }
 
                     this.activeOutlookTask = new DeleteLocalItemHandler
                     {
@@ -155,11 +145,6 @@ namespace Galleto.SyncV2.Handlers
                 case EnumSyncAction.CreateRemote:
                 case EnumSyncAction.UpdateRemote:
 
-                    if (activeServerTask != null)
-                    {
-                        activeServerTask.Wait();
-                    }
-
                     this.activeServerTask = new AddRemoteItemHandler
                     {
                         HandlerData = syncItem,
@@ -169,11 +154,6 @@ namespace Galleto.SyncV2.Handlers
                     break;
 
                 case EnumSyncAction.DeleteRemote:
-
-                    if (activeServerTask != null)
-                    {
-                        activeServerTask.Wait();
-                    }
 
                     this.activeServerTask = new DeleteRemoteItemHandler
                     {
