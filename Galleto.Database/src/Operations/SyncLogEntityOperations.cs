@@ -1,6 +1,7 @@
 using Galleto.Types.Entities;
 using System.Data;
 using System.Data.SQLite;
+using System.Text.RegularExpressions;
 
 namespace Galleto.Database.Operations
 {
@@ -60,6 +61,11 @@ namespace Galleto.Database.Operations
 
         public ResultsList<SyncLogEntity> ReadAll(string orderBy)
         {
+            if (orderBy != null && !Regex.IsMatch(orderBy, @"^[\w\s,\.]*$"))
+            {
+                orderBy = string.Empty;
+            }
+
             using (SQLiteCommand command = Connection.CreateCommand())
             {
 
