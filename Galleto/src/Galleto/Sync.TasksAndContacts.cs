@@ -294,8 +294,8 @@ using Redemption;
                 }
             }
 
-            // Return UID
-            string str2 = ItemContentHelper.GetPropertyValueOfItem(str1, "UID:", true);
+            // Return UID; a vCard may have none, then the item's file name stands for it
+            string str2 = ItemContentHelper.GetPropertyValueOfItem(str1, "UID:", true) ?? Path.GetFileNameWithoutExtension(remoteItemFilename);
             string uidFilter = "ReceivedByName='" + (str2 ?? string.Empty).Replace("'", "''") + "'";
 
             // Check PHOTO property is correct.
