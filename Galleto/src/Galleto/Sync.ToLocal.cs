@@ -430,7 +430,7 @@ namespace Galleto
 #endregion
 
                                             log += "    -> Delete remote item (OK)" + Environment.NewLine + status + Environment.NewLine;
-                                            if (remoteWebdav.HttpWebResponse.StatusCode != System.Net.HttpStatusCode.NoContent)
+                                            if (remoteWebdav.HttpWebResponse.StatusCode != System.Net.HttpStatusCode.NoContent && remoteWebdav.HttpWebResponse.StatusCode != System.Net.HttpStatusCode.OK)
                                             {
                                                 log += "    -> Response: NoContent (FAIL) => " + remoteWebdav.HttpWebResponse.StatusCode + Environment.NewLine;
                                                 continue;

@@ -286,7 +286,7 @@ namespace Galleto
                                             + hedairContent
                                             + Environment.NewLine;
 
-                                        if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                                        if (resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && resource.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                                         {
                                             log = log + "    -> Response: NoContent (FAIL) => " + resource.HttpWebResponse.StatusCode + Environment.NewLine;
                                             continue;

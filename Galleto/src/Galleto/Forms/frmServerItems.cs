@@ -248,7 +248,7 @@ namespace Galleto.Forms
                 if (result == DialogResult.Yes)
                 {
                     this.resource.Delete(Uri.UnescapeDataString(this.dgItemsRow.Cells["remoteAddress"].Value.ToString()));
-                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && this.resource.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                     {
                         throw new Exception("Delete: Server side error.");
                     }
@@ -312,7 +312,7 @@ namespace Galleto.Forms
                 if (e.KeyCode == Keys.Delete && MessageBox.Show(LanguageHelper.GetText("ConfirmDeleteMessage"), LanguageHelper.GetText("Confirmation"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     this.resource.Delete(Uri.UnescapeDataString(this.dgItemsRow.Cells["remoteAddress"].Value.ToString()));
-                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && this.resource.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                     {
                         throw new Exception("Delete: Server side error.");
                     }
@@ -357,7 +357,7 @@ namespace Galleto.Forms
                 if (result == DialogResult.Yes)
                 {
                     this.resource.Delete(Uri.UnescapeDataString(this.dgItemsRow.Cells["remoteAddress"].Value.ToString()));
-                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                    if (this.resource.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && this.resource.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                     {
                         throw new Exception("Delete: Server side error.");
                     }

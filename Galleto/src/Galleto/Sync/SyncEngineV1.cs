@@ -377,7 +377,7 @@ namespace Galleto.Sync
                                                         SyncLogger.Instance.Log("Delete remote item");
                                                         SyncLogger.Instance.Log(sout);
                                                         //check response code
-                                                        if (davFolder.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                                                        if (davFolder.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && davFolder.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                                                         {
                                                             SyncLogger.Instance.Log("Response is not NoContent. Status Code: " + davFolder.HttpWebResponse.StatusCode, LogLevel.ERROR);
                                                             continue;
@@ -671,7 +671,7 @@ namespace Galleto.Sync
                                                     SyncLogger.Instance.Log("Delete remote item");
                                                     SyncLogger.Instance.Log(sout);
                                                     //check response code
-                                                    if (davFolder.HttpWebResponse.StatusCode != HttpStatusCode.NoContent)
+                                                    if (davFolder.HttpWebResponse.StatusCode != HttpStatusCode.NoContent && davFolder.HttpWebResponse.StatusCode != HttpStatusCode.OK)
                                                     {
                                                         SyncLogger.Instance.Log("Response is not NoContent. Status Code: " + davFolder.HttpWebResponse.StatusCode, LogLevel.ERROR);
                                                         continue;
