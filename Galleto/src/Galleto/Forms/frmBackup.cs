@@ -165,11 +165,15 @@ namespace Galleto.Forms
       {
         this.backupFile += "</backup>";
         File.WriteAllText(Path.Combine(path, "backup.outdav"), this.backupFile);
-        MessageBox.Show(LanguageHelper.GetText("BackupSuccess"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        Helper.PrepareLocalSession();
-        this.FillFolders();
-        this.chkSelectAll.Checked = false;
-        base.Enabled = true;
+        // the backup runs in a background worker; the window's controls change on its own thread
+        this.Invoke((MethodInvoker)delegate
+        {
+          MessageBox.Show(LanguageHelper.GetText("BackupSuccess"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+          Helper.PrepareLocalSession();
+          this.FillFolders();
+          this.chkSelectAll.Checked = false;
+          base.Enabled = true;
+        });
         return;
       }
       this.BackupDav(true, path);
@@ -276,11 +280,15 @@ namespace Galleto.Forms
       {
         this.backupFile += "</backup>";
         File.WriteAllText(Path.Combine(path, "backup.outdav"), this.backupFile);
-        MessageBox.Show(LanguageHelper.GetText("BackupSuccess"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        Helper.PrepareLocalSession();
-        this.FillFolders();
-        this.chkSelectAll.Checked = false;
-        base.Enabled = true;
+        // the backup runs in a background worker; the window's controls change on its own thread
+        this.Invoke((MethodInvoker)delegate
+        {
+          MessageBox.Show(LanguageHelper.GetText("BackupSuccess"), LanguageHelper.GetText("Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+          Helper.PrepareLocalSession();
+          this.FillFolders();
+          this.chkSelectAll.Checked = false;
+          base.Enabled = true;
+        });
       }
     }
 
@@ -339,7 +347,16 @@ namespace Galleto.Forms
           base.Enabled = false;
           ThreadHelper.RunMethodInBackgroundWorker(delegate
           {
-            this.BackupOutlook(true, this.backupPath());
+            try
+            {
+              this.BackupOutlook(true, this.backupPath());
+            }
+            catch
+            {
+              // the worker shows the error; the window is usable again
+              this.Invoke((MethodInvoker)delegate { base.Enabled = true; });
+              throw;
+            }
           }, null);
         }
       }
@@ -388,7 +405,16 @@ namespace Galleto.Forms
           base.Enabled = false;
           ThreadHelper.RunMethodInBackgroundWorker(delegate
           {
-            this.BackupDav(true, this.backupPath());
+            try
+            {
+              this.BackupDav(true, this.backupPath());
+            }
+            catch
+            {
+              // the worker shows the error; the window is usable again
+              this.Invoke((MethodInvoker)delegate { base.Enabled = true; });
+              throw;
+            }
           }, null);
         }
       }
@@ -412,7 +438,16 @@ namespace Galleto.Forms
           base.Enabled = false;
           ThreadHelper.RunMethodInBackgroundWorker(delegate
           {
-            this.BackupOutlook(false, this.backupPath());
+            try
+            {
+              this.BackupOutlook(false, this.backupPath());
+            }
+            catch
+            {
+              // the worker shows the error; the window is usable again
+              this.Invoke((MethodInvoker)delegate { base.Enabled = true; });
+              throw;
+            }
           }, null);
         }
       }
