@@ -89,12 +89,13 @@ namespace Galleto
                 for (int i = 0; i < responseNodeList.Count; i++)
                 {
                     // an entry without item data, such as the collection itself, is no item
-                    if (responseNodeList[i].SelectSingleNode("propstat//prop//" + xmlTag) == null)
+                    XmlNode itemData = responseNodeList[i].SelectSingleNode("propstat//prop//" + xmlTag);
+                    if (itemData == null)
                     {
                         continue;
                     }
 
-                    result.Add(Uri.EscapeDataString(responseNodeList[i].SelectSingleNode("href").InnerText.Substring(responseNodeList[i].SelectSingleNode("href").InnerText.LastIndexOf("/") + 1, responseNodeList[i].SelectSingleNode("href").InnerText.Length - responseNodeList[i].SelectSingleNode("href").InnerText.LastIndexOf("/") - 1)), responseNodeList[i].SelectSingleNode("propstat//prop//" + xmlTag).InnerText);
+                    result.Add(Uri.EscapeDataString(responseNodeList[i].SelectSingleNode("href").InnerText.Substring(responseNodeList[i].SelectSingleNode("href").InnerText.LastIndexOf("/") + 1, responseNodeList[i].SelectSingleNode("href").InnerText.Length - responseNodeList[i].SelectSingleNode("href").InnerText.LastIndexOf("/") - 1)), itemData.InnerText);
                 }
             }
             catch
